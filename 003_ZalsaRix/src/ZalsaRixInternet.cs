@@ -151,22 +151,22 @@ namespace ZalsaRix
         }
         #endregion
         ///////////////////////////////////////////////////////////////////////////
-        public static string GetLicensesAddress(ZalsaRixLicense LICENSE)
+        public static string GetLicensesAddress(ZalsaRixLicenses LICENSE)
         {
             // Any license value without its own case falls back to the free-license page, so the
             // result is never empty.
             string licenseAddress = "";
             switch (LICENSE)
             {
-                case ZalsaRixLicense.Free:
+                case ZalsaRixLicenses.Free:
                     licenseAddress = string.Format("{0}/licenses/efl.html", WebSiteUrl);
                     break;
 
-                case ZalsaRixLicense.OpenSource:
+                case ZalsaRixLicenses.OpenSource:
                     licenseAddress = string.Format("{0}/licenses/eosl.html", WebSiteUrl);
                     break;
 
-                case ZalsaRixLicense.Commercial:
+                case ZalsaRixLicenses.Commercial:
                     licenseAddress = string.Format("{0}/licenses/ecl.html", WebSiteUrl);
                     break;
 

@@ -87,13 +87,13 @@ namespace ZalsaRix
 
         #region Information
 
-        public static string GetLicensesAddress(ZalsaRixLicense LICENSE) {
+        public static string GetLicensesAddress(ZalsaRixLicenses LICENSE) {
             string address = "";
             switch (LICENSE)
             {
-                case ZalsaRixLicense.Free: address = string.Format("{0}/licenses/efl.html", WebSiteUrl); break;
-                case ZalsaRixLicense.OpenSource: address = string.Format("{0}/licenses/eosl.html", WebSiteUrl); break;
-                case ZalsaRixLicense.Commercial: address = string.Format("{0}/licenses/ecl.html", WebSiteUrl); break;
+                case ZalsaRixLicenses.Free: address = string.Format("{0}/licenses/efl.html", WebSiteUrl); break;
+                case ZalsaRixLicenses.OpenSource: address = string.Format("{0}/licenses/eosl.html", WebSiteUrl); break;
+                case ZalsaRixLicenses.Commercial: address = string.Format("{0}/licenses/ecl.html", WebSiteUrl); break;
                 // Unknown licence values get the free licence page.
                 default: address = string.Format("{0}/licenses/efl.html", WebSiteUrl); break;
             }

@@ -13,9 +13,9 @@ namespace ZalsaRix.Internet
 		/// </value>
 		public static string Info
 		{
-			// Every address is built from ZalsaRixClass.ZalsaRixDomain on each read, so changing
+			// Every address is built from ZalsaRixInternet.ZalsaRixDomain on each read, so changing
 			// that one value moves all mailboxes together.
-			get { return "info@" + ZalsaRixClass.ZalsaRixDomain; }
+			get { return "info@" + ZalsaRixInternet.ZalsaRixDomain; }
 		}
 
 		/// <summary>
@@ -26,7 +26,7 @@ namespace ZalsaRix.Internet
 		/// </value>
 		public static string Support
 		{
-			get { return "support@" + ZalsaRixClass.ZalsaRixDomain; }
+			get { return "support@" + ZalsaRixInternet.ZalsaRixDomain; }
 		}
 
 		/// <summary>
@@ -38,7 +38,7 @@ namespace ZalsaRix.Internet
 		public static string Sydanex
 		{
 			// Same pattern as Info and Support; only the local part differs.
-			get { return "sydanex@" + ZalsaRixClass.ZalsaRixDomain; }
+			get { return "sydanex@" + ZalsaRixInternet.ZalsaRixDomain; }
 		}
 	}
 }

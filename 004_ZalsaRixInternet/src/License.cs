@@ -46,13 +46,13 @@ namespace ZalsaRix.Internet
 
 			switch (license)
 			{
-				case ZalsaRixLicenses.FenvevelFreeLicense:
+				case ZalsaRixLicenses.Free:
 					fileName = "exsfl.html";
 					break;
-				case ZalsaRixLicenses.FenvevelOpenSourceLicense:
+				case ZalsaRixLicenses.OpenSource:
 					fileName = "exsosl.html";
 					break;
-				case ZalsaRixLicenses.FenvevelPrivateLicense:
+				case ZalsaRixLicenses.Commercial:
 					fileName = "exscl.html";
 					break;
 			}

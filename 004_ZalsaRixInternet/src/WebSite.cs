@@ -15,7 +15,7 @@ namespace ZalsaRix.Internet
 		/// </value>
 		public static string ZalsaRixDomain
 		{
-			get { return ZalsaRixClass.ZalsaRixDomain; }
+			get { return ZalsaRixInternet.ZalsaRixDomain; }
 		}
 
 		/// <summary>

@@ -12,13 +12,13 @@ namespace ZalsaRix.Forms
         /// <summary>
         /// Kept so the licence link opens the address for the value passed in.
         /// </summary>
-        private ZalsaRixLicense LICENSE;
+        private ZalsaRixLicenses LICENSE;
 
         protected FormAbout()
         {
             InitializeComponent();
         }
-        public FormAbout(string aboutName, string aboutVersion, string aboutCopyrightYear, Image aboutImage, ZalsaRixLicense aboutLicense, string aboutAdditional)
+        public FormAbout(string aboutName, string aboutVersion, string aboutCopyrightYear, Image aboutImage, ZalsaRixLicenses aboutLicense, string aboutAdditional)
             : this()
         {
             this.Text = string.Format("About {0}", aboutName);
@@ -32,13 +32,13 @@ namespace ZalsaRix.Forms
             // the stored value unchanged.
             switch (this.LICENSE)
             {
-                case ZalsaRixLicense.Free:
+                case ZalsaRixLicenses.Free:
                     linkLabelLicense.Text += "Free";
                     break;
-                case ZalsaRixLicense.OpenSource:
+                case ZalsaRixLicenses.OpenSource:
                     linkLabelLicense.Text += "Open Source";
                     break;
-                case ZalsaRixLicense.Commercial:
+                case ZalsaRixLicenses.Commercial:
                     linkLabelLicense.Text += "Commercial";
                     break;
                 default:
@@ -82,12 +82,12 @@ namespace ZalsaRix.Forms
         /// The form is disposed after it closes. The image is not, so the caller keeps ownership of
         /// it.
         /// </summary>
-        public static void Show(IWin32Window windowOwner, string aboutName, string aboutVersion, string aboutCopyrightYear, Image aboutImage, ZalsaRixLicense aboutLicense, string aboutAdditional = "")
+        public static void Show(IWin32Window windowOwner, string aboutName, string aboutVersion, string aboutCopyrightYear, Image aboutImage, ZalsaRixLicenses aboutLicense, string aboutAdditional = "")
         {
             using (var FORM = new FormAbout(aboutName, aboutVersion, aboutCopyrightYear, aboutImage, aboutLicense, aboutAdditional))
             { FORM.ShowDialog(windowOwner); }
         }
-        public static void Show(IWin32Window windowOwner, string aboutName, string aboutVersion, string aboutCopyrightYear, string aboutImage, ZalsaRixLicense aboutLicense, string aboutAdditional = "")
+        public static void Show(IWin32Window windowOwner, string aboutName, string aboutVersion, string aboutCopyrightYear, string aboutImage, ZalsaRixLicenses aboutLicense, string aboutAdditional = "")
         {
             Bitmap BITMAP = null;
             // A blank or missing path shows no icon rather than failing. The bitmap keeps its file

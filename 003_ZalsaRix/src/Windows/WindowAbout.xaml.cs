@@ -20,13 +20,13 @@ namespace ZalsaRix.Windows
         /// aboutImage fills the 32x32 box beside the name, and aboutIcon becomes the window icon.
         /// Either may be null and is then left unset.
         /// </summary>
-        public WindowAbout(string aboutName, string aboutVersion, string aboutCopyrightYear, BitmapImage aboutImage, BitmapImage aboutIcon, ZalsaRixLicense aboutLicense, string aboutAdditional)
+        public WindowAbout(string aboutName, string aboutVersion, string aboutCopyrightYear, BitmapImage aboutImage, BitmapImage aboutIcon, ZalsaRixLicenses aboutLicense, string aboutAdditional)
             : this()
         {
             this.Title = string.Format("About {0}", aboutName);
             this.labelName.Content = aboutName;
             this.labelVersion.Content = string.Format("Version {0}", aboutVersion);
-            this.labelCopyright.Content = string.Format("Copyright © {0} {1}.", aboutCopyrightYear, ZalsaRixClass.ZalsaRixName);
+            this.labelCopyright.Content = string.Format("Copyright © {0} {1}.", aboutCopyrightYear, Properties.Resources.ZalsaRix);
             // Null and empty text both become a single space.
             this.labelAdditional.Content = string.IsNullOrEmpty(aboutAdditional) ? " " : aboutAdditional;
             LICENSE = aboutLicense;
@@ -36,13 +36,13 @@ namespace ZalsaRix.Windows
             // while the link still uses the stored value.
             switch (this.LICENSE)
             {
-                case ZalsaRixLicense.Free:
+                case ZalsaRixLicenses.Free:
                     t += "Free";
                     break;
-                case ZalsaRixLicense.OpenSource:
+                case ZalsaRixLicenses.OpenSource:
                     t += "Open Source";
                     break;
-                case ZalsaRixLicense.Commercial:
+                case ZalsaRixLicenses.Commercial:
                     t += "Commercial";
                     break;
                 default:
@@ -62,7 +62,7 @@ namespace ZalsaRix.Windows
                 this.Icon = aboutIcon;
             }
         }
-        private ZalsaRixLicense LICENSE;
+        private ZalsaRixLicenses LICENSE;
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
@@ -89,13 +89,13 @@ namespace ZalsaRix.Windows
             ZalsaRixInternet.InfoEmail();
         }
 
-        public static void Show(Window windowOwner, string aboutName, string aboutVersion, string aboutCopyrightYear, BitmapImage aboutImage, BitmapImage aboutIcon, ZalsaRixLicense aboutLicense, string aboutAdditional = "")
+        public static void Show(Window windowOwner, string aboutName, string aboutVersion, string aboutCopyrightYear, BitmapImage aboutImage, BitmapImage aboutIcon, ZalsaRixLicenses aboutLicense, string aboutAdditional = "")
         {
             WindowAbout winAbout = new WindowAbout(aboutName, aboutVersion, aboutCopyrightYear, aboutImage, aboutIcon, aboutLicense, aboutAdditional);
             winAbout.Owner = windowOwner;
             winAbout.ShowDialog();
         }
-        public static void Show(Window windowOwner, string aboutName, string aboutVersion, string aboutCopyrightYear, string aboutImage, string aboutIcon, ZalsaRixLicense aboutLicense, string aboutAdditional = "")
+        public static void Show(Window windowOwner, string aboutName, string aboutVersion, string aboutCopyrightYear, string aboutImage, string aboutIcon, ZalsaRixLicenses aboutLicense, string aboutAdditional = "")
         {
             BitmapImage aboutImg = null;
             if (!string.IsNullOrWhiteSpace(aboutImage) && System.IO.File.Exists(aboutImage))
@@ -126,7 +126,7 @@ namespace ZalsaRix.Windows
             if (aboutImg != null) { aboutImg.StreamSource.Close(); aboutImg.StreamSource.Dispose(); }
             if (aboutIcn != null) { aboutIcn.StreamSource.Close(); aboutIcn.StreamSource.Dispose(); }
         }
-        public static void Show(Window windowOwner, string aboutName, string aboutVersion, string aboutCopyrightYear, Uri aboutImage, Uri aboutIcon, ZalsaRixLicense aboutLicense, string aboutAdditional = "")
+        public static void Show(Window windowOwner, string aboutName, string aboutVersion, string aboutCopyrightYear, Uri aboutImage, Uri aboutIcon, ZalsaRixLicenses aboutLicense, string aboutAdditional = "")
         {
             // Both Uris are required here, because the BitmapImage constructor throws on null. The
             // path overload instead skips missing files.
