@@ -6,6 +6,8 @@ namespace DynamixAdmin.Kernel
     public class RegexProvider
     {
         private Regex regexTitle, regexName, regexMessage, regexEmail, regexUrl;
+        private Regex regexNormal, regexUsername, regexContentFileName, regexContentText, regexContentTextAndLine,
+            regexMenuTitle, regexAZaz09Space, regexPassword;
         
         public RegexProvider()
         {
@@ -14,6 +16,15 @@ namespace DynamixAdmin.Kernel
             regexName = new Regex(@"[^a-zA-Z0-9\s-_]");
             regexTitle = new Regex(@"[^\w\s\.-]");
             regexMessage = new Regex(@"[^\w\s\.\,\!\=\+\?\*\;\:\'@-]");
+            regexNormal = new Regex(@"[^\w \.:-]");
+            regexUsername = new Regex(@"[^a-zA-Z0-9_\.-]");
+            // Page and post names go into addresses, so only ASCII letters, digits, '-' and '_'.
+            regexContentFileName = new Regex(@"[^a-zA-Z0-9_-]");
+            regexContentText = new Regex(@"[^\w \.\!\?\:\;\'""\(\)&/@\+-]");
+            regexContentTextAndLine = new Regex(@"[^\w \r\n\.\,\!\?\:\;\'""\(\)&/@\+-]");
+            regexMenuTitle = new Regex(@"[^\w \.\,\!\?\:\'&\(\)-]");
+            regexAZaz09Space = new Regex(@"[^A-Za-z0-9 ]");
+            regexPassword = new Regex(@"[^\p{L}\p{Nd} ]");
             // Email and Url are positive patterns with no anchors, so a valid address anywhere
             // inside the input is enough for a match.
             regexEmail = new Regex(@"([0-9a-zA-Z][-\w]*[0-9a-zA-Z])+@(([0-9a-zA-Z][-\w]*[0-9a-zA-Z]\.)+[a-zA-Z]{2,6})");
@@ -28,6 +39,18 @@ namespace DynamixAdmin.Kernel
                 case RegexRule.Name: result = !regexName.IsMatch(input); break;
                 case RegexRule.Title: result = !regexTitle.IsMatch(input); break;
                 case RegexRule.Message: result = !regexMessage.IsMatch(input); break;
+                // Description takes the message's characters, line breaks included.
+                case RegexRule.Description: result = !regexMessage.IsMatch(input); break;
+                case RegexRule.Normal: result = !regexNormal.IsMatch(input); break;
+                case RegexRule.Username: result = !regexUsername.IsMatch(input); break;
+                case RegexRule.ContentFileName: result = !regexContentFileName.IsMatch(input); break;
+                // A link to a page names one of the pages, whose names pass ContentFileName.
+                case RegexRule.PageName: result = !regexContentFileName.IsMatch(input); break;
+                case RegexRule.ContentText: result = !regexContentText.IsMatch(input); break;
+                case RegexRule.ContentTextAndLine: result = !regexContentTextAndLine.IsMatch(input); break;
+                case RegexRule.MenuTitle: result = !regexMenuTitle.IsMatch(input); break;
+                case RegexRule.AZaz09Space: result = !regexAZaz09Space.IsMatch(input); break;
+                case RegexRule.Password: result = !regexPassword.IsMatch(input); break;
                 case RegexRule.Email: result = regexEmail.IsMatch(input); break;
                 // The Url rule checks with Uri.IsWellFormedUriString instead of regexUrl, and
                 // regexUrl is never used.
@@ -37,7 +60,7 @@ namespace DynamixAdmin.Kernel
         }
 
         /// <summary>
-        /// Only Name, Title and Message can be cleaned. With the default empty replacement, every
+        /// Email, Url and PageName can't be cleaned. With the default empty replacement, every
         /// forbidden character is deleted.
         /// </summary>
         public string Replace(string input, RegexRule rule, string replace = "")
@@ -48,6 +71,15 @@ namespace DynamixAdmin.Kernel
                 case RegexRule.Name: result = regexName.Replace(input, replace); break;
                 case RegexRule.Title: result = regexTitle.Replace(input, replace); break;
                 case RegexRule.Message: result = regexMessage.Replace(input, replace); break;
+                case RegexRule.Description: result = regexMessage.Replace(input, replace); break;
+                case RegexRule.Normal: result = regexNormal.Replace(input, replace); break;
+                case RegexRule.Username: result = regexUsername.Replace(input, replace); break;
+                case RegexRule.ContentFileName: result = regexContentFileName.Replace(input, replace); break;
+                case RegexRule.ContentText: result = regexContentText.Replace(input, replace); break;
+                case RegexRule.ContentTextAndLine: result = regexContentTextAndLine.Replace(input, replace); break;
+                case RegexRule.MenuTitle: result = regexMenuTitle.Replace(input, replace); break;
+                case RegexRule.AZaz09Space: result = regexAZaz09Space.Replace(input, replace); break;
+                case RegexRule.Password: result = regexPassword.Replace(input, replace); break;
                 case RegexRule.Email: throw new ArgumentException("Can't replace email");
                 case RegexRule.Url: throw new ArgumentException("Can't replace url");
             }
@@ -56,7 +88,8 @@ namespace DynamixAdmin.Kernel
 
         public enum RegexRule
         {
-            Name, Title, Message, Email, Url
+            Name, Title, Message, Email, Url,
+            Normal, Description, Username, ContentFileName, ContentText, ContentTextAndLine, MenuTitle, PageName, AZaz09Space, Password
         }
     }
 }
