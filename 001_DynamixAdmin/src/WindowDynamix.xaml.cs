@@ -212,8 +212,7 @@ namespace DynamixAdmin
         /// </param>
         private void menuAbout_Click(object sender, RoutedEventArgs e)
         {
-            var windowAbout = new Windows.WindowAbout { Owner = this };
-            windowAbout.ShowDialog();
+            ZalsaRix.Windows.WindowAbout.Show(this, "Dynamix Admin", App.VersionNormalize(App.AppVersion), DateTime.Now.Year.ToString(), string.Empty, string.Empty, ZalsaRix.ZalsaRixLicenses.Free);
         }
         #endregion
 

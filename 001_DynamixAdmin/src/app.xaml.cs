@@ -28,7 +28,7 @@ namespace DynamixAdmin
         /// Holds the wait window between ShowWait and CloseWait. CloseWait skips closing it when
         /// null.
         /// </summary>
-        internal static WindowWait WindowWait;
+        internal static Forms.WindowWait WindowWait;
 
         /// <summary>
         /// Runs before the window named by StartupUri is created, so the data file paths are set
@@ -91,7 +91,7 @@ namespace DynamixAdmin
             if (WindowWait != null)
                 WindowWait = null;
 
-            WindowWait = new WindowWait();
+            WindowWait = new Forms.WindowWait();
             WindowWait.Owner = owner;
             // Centring uses the set sizes. An owner at Left 100 with Width 800 and a 200-wide wait
             // window gives 100 + 400 - 100 = 400.

@@ -72,7 +72,7 @@ namespace DynamixAdmin.Windows
 			}
 
 			// validate url
-			else if (!App.RegexProvider.IsMatch(Url, RegexProvider.RegexRule.URL_ABSOLUTE))
+			else if (!App.RegexProvider.IsMatch(Url, RegexProvider.RegexRule.Url))
 			{
 				// display dialog to prompt user
 				System.Windows.MessageBox.Show("Url is invalid, please enter a valid url.", "Invalid url", MessageBoxButton.OK, MessageBoxImage.Hand);

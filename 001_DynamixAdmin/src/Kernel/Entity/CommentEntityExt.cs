@@ -1,13 +1,13 @@
 namespace DynamixAdmin.Kernel.Entity
 {
-    public class CommentExEntity : CommentEntity
+    public class CommentEntityExt : CommentEntity
     {
         public bool IsChecked { get; set; }
 
         /// <summary>
         /// Copies the listed fields from a loaded comment and starts unselected for bulk actions.
         /// </summary>
-        public CommentExEntity(CommentEntity comment)
+        public CommentEntityExt(CommentEntity comment)
         {
             IsChecked = false;
 
