@@ -297,7 +297,7 @@ namespace DynamixAdmin.Site.Maintenance
                             textboxOfflineMessaage.Text = App.RegexProvider.Replace(textboxOfflineMessaage.Text, Kernel.RegexProvider.RegexRule.Description, "");
                         else
                         {
-                            (tabcontrolConfig.Items[1] as TabItem).IsSelected = true;
+                            (tabcontrolConfig.Items[0] as TabItem).IsSelected = true;
 
                             textboxOfflineMessaage.Focus();
 

@@ -64,7 +64,7 @@ namespace DynamixAdmin.Site.Menu
         }
 
         /// <summary>
-        /// Returns the live list, so the in-place ID changes made here are what the caller saves.
+        /// Returns the live list, so the in-place order changes made here are what the caller saves.
         /// </summary>
         public List<MenuOrderEntity> GetMenus()
         {
@@ -82,14 +82,13 @@ namespace DynamixAdmin.Site.Menu
         }
 
         /// <summary>
-        /// The order value is kept in the entity's ID field; every renumbering action below writes
-        /// to ID.
+        /// Every renumbering action below writes the menus' Order; their IDs stay as they are.
         /// </summary>
         private void order0_click(object sender, RoutedEventArgs e)
         {
             foreach (MenuOrderEntity menu in listMenu)
             {
-                menu.ID = 0;
+                menu.Order = 0;
             }
             SetItemsSource();
 
@@ -102,7 +101,7 @@ namespace DynamixAdmin.Site.Menu
             {
                 // All menus get the same value, so the new order among them depends on how the
                 // server breaks ties.
-                menu.ID = 32767;
+                menu.Order = 32767;
             }
             SetItemsSource();
 
@@ -111,15 +110,15 @@ namespace DynamixAdmin.Site.Menu
 
         private void orderasc_click(object sender, RoutedEventArgs e)
         {
-            // The LINQ sort is stable and runs lazily while the loop below rewrites IDs. For
-            // example, IDs 5, 2, 9 become 1, 0, 2, i.e. consecutive from 0 in ascending order.
+            // The LINQ sort is stable and runs lazily while the loop below rewrites the orders. For
+            // example, orders 5, 2, 9 become 1, 0, 2, i.e. consecutive from 0 in ascending order.
             var listSorted = from menu in listMenu
-                             orderby menu.ID
+                             orderby menu.Order
                              select menu;
             uint order = 0;
             foreach (MenuOrderEntity menu in listSorted)
             {
-                menu.ID = order;
+                menu.Order = order;
                 order++;
             }
             SetItemsSource();
@@ -129,15 +128,15 @@ namespace DynamixAdmin.Site.Menu
 
         private void orderdesc_click(object sender, RoutedEventArgs e)
         {
-            // Same as ascending but reversed: the highest current ID gets 0. For example, IDs 5,
-            // 2, 9 become 1, 2, 0.
+            // Same as ascending but reversed: the highest current order gets 0. For example,
+            // orders 5, 2, 9 become 1, 2, 0.
             var listSorted = from menu in listMenu
-                             orderby menu.ID descending
+                             orderby menu.Order descending
                              select menu;
             uint order = 0;
             foreach (MenuOrderEntity menu in listSorted)
             {
-                menu.ID = order;
+                menu.Order = order;
                 order++;
             }
             SetItemsSource();
