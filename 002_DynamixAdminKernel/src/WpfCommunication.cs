@@ -46,6 +46,9 @@ namespace DynamixAdmin.Kernel
                 call.Request.Method = "POST";
                 call.Request.ContentType = "text/xml; charset=utf-8";
                 call.Request.ContentLength = call.Body.Length;
+                // A new connection each time: a kept-alive one that the server has closed meanwhile
+                // would fail the POST, which is not retried.
+                call.Request.KeepAlive = false;
             }
             catch (Exception ex)
             {

@@ -12,6 +12,9 @@ using ZalsaRix.Forms;
 using ZalsaRix.Internet;
 using ZalsaRix.Internet.Library;
 
+// Mono's WinForms initialises itself racily when tests on other threads run beside it.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace DynamixAdmin.Tests
 {
     public class ZalsaRixTests
