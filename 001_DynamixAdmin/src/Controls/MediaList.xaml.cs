@@ -39,15 +39,8 @@ namespace DynamixAdmin.Controls
 
 		public void LoadMedia(MediaType mediaType)
 		{
-			App.ShowWait(Owner, () => App.CloseWait(Owner));
-			App.Communication.PerformAsyncRequest(RequestProvider.MediaList(mediaType), status =>
+			ListLoader.Load(Owner, RequestProvider.MediaList(mediaType), () =>
 			{
-				App.CloseWait(Owner);
-				if (!status)
-				{
-					App.DisplayError(Owner);
-					return;
-				}
 				media.Clear();
 				foreach (var element in App.ResultProvider.GetElements("Media"))
 					media.Add(new MediaEntity { Filename = element.Element("Filename").Value, Size = long.Parse(element.Element("Size").Value, CultureInfo.InvariantCulture) });

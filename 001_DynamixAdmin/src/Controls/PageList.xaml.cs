@@ -37,15 +37,7 @@ namespace DynamixAdmin.Controls
 
 		public void LoadPages()
 		{
-			App.ShowWait(Owner, () => App.CloseWait(Owner));
-			App.Communication.PerformAsyncRequest(RequestProvider.PageList(), status =>
-			{
-				App.CloseWait(Owner);
-				if (!status)
-					App.DisplayError(Owner);
-				else
-					LoadPages(App.EntityProvider.ProvidePageItems().ToList());
-			});
+			ListLoader.Load(Owner, RequestProvider.PageList(), () => LoadPages(App.EntityProvider.ProvidePageItems().ToList()));
 		}
 
 		public void LoadPages(List<PageItemEntity> listPages)

@@ -30,15 +30,8 @@ namespace DynamixAdmin.Controls
 
 		public void LoadPages()
 		{
-			App.ShowWait(Owner, () => App.CloseWait(Owner));
-			App.Communication.PerformAsyncRequest(RequestProvider.PageList(), status =>
+			ListLoader.Load(Owner, RequestProvider.PageList(), () =>
 			{
-				App.CloseWait(Owner);
-				if (!status)
-				{
-					App.DisplayError(Owner);
-					return;
-				}
 				List<PageItemEntity> pages = App.EntityProvider.ProvidePageItems().ToList();
 				treeviewPages.Items.Clear();
 				// Pages whose parent is not in the list (0, no parent) are the roots.

@@ -32,15 +32,8 @@ namespace DynamixAdmin.Controls
 
 		public void LoadPosts()
 		{
-			App.ShowWait(Owner, () => App.CloseWait(Owner));
-			App.Communication.PerformAsyncRequest(RequestProvider.PostList(), status =>
+			ListLoader.Load(Owner, RequestProvider.PostList(), () =>
 			{
-				App.CloseWait(Owner);
-				if (!status)
-				{
-					App.DisplayError(Owner);
-					return;
-				}
 				posts = App.EntityProvider.ProvidePostItems().ToList();
 				listboxPosts.ItemsSource = posts;
 				if (LoadPostCompleted != null)
