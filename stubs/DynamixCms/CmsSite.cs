@@ -261,9 +261,8 @@ namespace DynamixCms
                     return stylesheets.Select(file => file.ToElement("Stylesheet")).Concat(scripts.Select(file => file.ToElement("Script")))
                         .Concat(templates.Keys.Select(template => new XElement("Template", template))).ToArray();
                 case "ThemeElementView":
-                    return ThemeElement(request, 82);
                 case "ThemeElementEdit":
-                    return ThemeElement(request, 83);
+                    return ThemeElement(request, name == "ThemeElementEdit");
                 case "ThemeTemplateView":
                 case "ThemeTemplateEdit":
                     return ThemeTemplate(request, name == "ThemeTemplateEdit");
@@ -356,13 +355,12 @@ namespace DynamixCms
         }
 
         /// <summary>
-        /// Views or edits the skin, a stylesheet or a script; missingError is 82 to view, 83 to edit.
+        /// Views or edits the skin, a stylesheet or a script.
         /// </summary>
-        private object[] ThemeElement(XElement request, int missingError)
+        private object[] ThemeElement(XElement request, bool edit)
         {
             string type = Field(request, "ElementType");
             string filename = Field(request, "Filename");
-            bool edit = missingError == 83;
             if (type == "SKIN")
             {
                 if (edit)
@@ -374,7 +372,7 @@ namespace DynamixCms
                 throw new CmsError(81, "");
             ThemeFile file = files.FirstOrDefault(f => f.Filename == filename);
             if (file == null)
-                throw new CmsError(missingError, "");
+                throw new CmsError(edit ? 83 : 82, "");
             if (edit)
                 file.Content = Field(request, "Content");
             return edit ? None : new object[] { new XElement("Name", file.Filename), new XElement("Content", file.Content) };
