@@ -15,13 +15,13 @@ namespace ICSharpCode.AvalonEdit.Document
         public string Text
         {
             get { return text; }
-            set
-            {
-                text = value ?? string.Empty;
-                if (TextChanged != null)
-                    TextChanged();
-            }
+            set { Change(value ?? string.Empty, 0); }
         }
+
+        /// <summary>
+        /// Where the last change's new text ends: after an insert, or 0 when the whole text was set.
+        /// </summary>
+        internal int ChangeEnd { get; private set; }
 
         public int TextLength
         {
@@ -30,7 +30,15 @@ namespace ICSharpCode.AvalonEdit.Document
 
         public void Insert(int offset, string insertion)
         {
-            Text = text.Insert(offset, insertion);
+            Change(text.Insert(offset, insertion), offset + insertion.Length);
+        }
+
+        private void Change(string newText, int changeEnd)
+        {
+            text = newText;
+            ChangeEnd = changeEnd;
+            if (TextChanged != null)
+                TextChanged();
         }
     }
 }

@@ -85,6 +85,8 @@ namespace ICSharpCode.AvalonEdit
                 return;
             updating = true;
             Text = document.Text;
+            // As in the editor control, the caret stays after text the document inserted.
+            CaretIndex = document.ChangeEnd;
             updating = false;
         }
     }

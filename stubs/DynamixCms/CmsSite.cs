@@ -77,7 +77,7 @@ namespace DynamixCms
                 { "Offline", "false" }, { "IncludePageTitle", "true" }, { "SortSubpages", "Priority" }, { "ShowParentDescription", "false" },
                 { "ShowSubpagesDescription", "true" }, { "ErrorReporting", "false" }, { "UrlRewriting", "true" }, { "UseBaseUrl", "true" },
                 { "OfflineMessage", title + " web site is down and offline for update and maintenance, Please check back again soon." },
-                { "SiteTitle", title }, { "EmailAddress", "webmaster@localhost" }, { "MetaDescription", "" }, { "MetaKeywords", "" }, { "MetaAuthor", title },
+                { "SiteTitle", title }, { "EmailAddress", "webmaster@localhost.test" }, { "MetaDescription", "" }, { "MetaKeywords", "" }, { "MetaAuthor", title },
                 { "DatabaseType", "MySql" }, { "DatabaseHost", "localhost" }, { "DatabaseName", "dynamix" }, { "DatabaseUsername", "dynamix" },
                 { "DatabasePassword", "" }, { "DatabaseUsernameAdmin", "dynamix" }, { "DatabasePasswordAdmin", "" },
                 { "StylesheetsReferenceType", "Link" }, { "ScriptsReferenceType", "Link" }, { "PostsList", "true" }, { "PostsNumber", "10" }

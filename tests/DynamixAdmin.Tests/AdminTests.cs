@@ -1,6 +1,10 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Resources;
+using System.Runtime.CompilerServices;
+using System.Xml.Linq;
 using DynamixAdmin.Kernel.Library;
 using DynamixAdmin.Library;
 using DynamixAdmin.Management;
@@ -45,6 +49,20 @@ namespace DynamixAdmin.Tests
             {
                 File.Delete(file);
             }
+        }
+
+        [Fact]
+        public void TheProgramHoldsTheWindowItsApplicationStartsWith()
+        {
+            string appXaml = Path.Combine(Path.GetDirectoryName(SourceFile()), "..", "..", "001_DynamixAdmin", "src", "app.xaml");
+            string startupPage = Path.ChangeExtension(XDocument.Load(appXaml).Root.Attribute("StartupUri").Value, ".baml").ToLowerInvariant();
+            using (var reader = new ResourceReader(typeof(SiteManagement).Assembly.GetManifestResourceStream("DynamixAdmin.g.resources")))
+                Assert.Contains(startupPage, reader.Cast<DictionaryEntry>().Select(entry => (string)entry.Key));
+        }
+
+        private static string SourceFile([CallerFilePath] string path = null)
+        {
+            return path;
         }
 
         [Theory]

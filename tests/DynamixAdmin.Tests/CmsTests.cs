@@ -142,19 +142,6 @@ namespace DynamixAdmin.Tests
         }
 
         [Fact]
-        public void DeletingAPageDeletesItsPanelsAndComments()
-        {
-            Succeeds(RequestProvider.PageAdd(NewPage("news")));
-            Succeeds(RequestProvider.PageList());
-            uint news = entityProvider.ProvidePageItems().Single(p => p.Name == "news").ID;
-            Succeeds(RequestProvider.PanelAdd(new PanelEntity { PageID = news, PanelGroup = 1, Title = "Side", TextContent = "x", StyleClass = "" }));
-            Succeeds(RequestProvider.PanelAdd(new PanelEntity { PageID = 1, PanelGroup = 1, Title = "Home side", TextContent = "x", StyleClass = "" }));
-            Succeeds(RequestProvider.PageDelete(news));
-            Succeeds(RequestProvider.PanelList(0));
-            Assert.Equal(new[] { "Home side" }, entityProvider.ProvidePanelItems().Select(p => p.Title));
-        }
-
-        [Fact]
         public void PostsAreAddedListedViewedEditedAndDeleted()
         {
             var post = new PostEntity

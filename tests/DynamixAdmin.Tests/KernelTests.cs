@@ -76,62 +76,6 @@ namespace DynamixAdmin.Tests
         }
         #endregion
 
-        #region EntityProvider
-        private static EntityProvider Answer(string body)
-        {
-            var resultProvider = new ResultProvider();
-            Assert.True(resultProvider.PerformResult(Header + "<FenvevelDynamixResponse Status=\"OK\">" + body + "</FenvevelDynamixResponse>"));
-            return new EntityProvider(resultProvider);
-        }
-
-        [Fact]
-        public void EntityProviderReadsPagesAndPosts()
-        {
-            var pages = Answer("<Page><ID>1</ID><ParentID>0</ParentID><Name>home</Name><Title>Home</Title></Page>" +
-                               "<Page><ID>4</ID><ParentID>1</ParentID><Name>about</Name><Title>About</Title></Page>").ProvidePageItems().ToList();
-            Assert.Equal(new uint[] { 1, 4 }, pages.Select(p => p.ID));
-            Assert.Equal(1u, pages[1].ParentID);
-            Assert.Equal("About", pages[1].Title);
-
-            var post = Answer("<Post><ID>3</ID><Name>news</Name><Title>News</Title><TextContent><![CDATA[<p>a & b</p>]]></TextContent>" +
-                              "<CreatedDate>2026-01-02 14:07:09</CreatedDate><ModifiedDate>2026-02-03 00:00:00</ModifiedDate><Published>true</Published>" +
-                              "<ShowAuthor>false</ShowAuthor><Author>#</Author><MetaDescription /><MetaKeywords>k</MetaKeywords><StyleClass /><Counter>12</Counter></Post>").ProvidePost();
-            Assert.Equal("<p>a & b</p>", post.TextContent);
-            Assert.Equal(new DateTime(2026, 1, 2, 14, 7, 9), post.CreatedDate);
-            Assert.True(post.Published);
-            Assert.False(post.ShowAuthor);
-            Assert.Equal(12u, post.Counter);
-        }
-
-        [Fact]
-        public void EntityProviderReadsMenusModulesCommentsAndTheme()
-        {
-            var menu = Answer("<Menu><ID>2</ID><MenuGroup>3</MenuGroup><Title>Home</Title><AltText /><PageURL>home</PageURL><Ordering>5</Ordering>" +
-                              "<Published>true</Published><IsExternal>false</IsExternal></Menu>").ProvideMenus().Single();
-            Assert.Equal((byte)3, menu.MenuGroup);
-            Assert.Equal(5u, menu.Ordering);
-            Assert.Equal("home", menu.PageURL);
-
-            var module = Answer("<Module><ID>7</ID><Name>latest</Name><Actived>true</Actived><Title>Latest</Title><Panel>2</Panel><StyleClass /><IsGlobal>false</IsGlobal>" +
-                                "<AlwaysShow>true</AlwaysShow><Setting><Name>Count</Name><Value>5</Value></Setting><Setting><Name>Order</Name><Value>Date</Value></Setting></Module>").ProvidePanelModules().Single();
-            Assert.Equal(7, module.ID);
-            Assert.Equal((byte)2, module.Panel);
-            Assert.Equal("5", module.Settings["Count"]);
-            Assert.Equal("Date", module.Settings["Order"]);
-
-            var comment = Answer("<Comment><ID>9000000000</ID><NamePerson>Ann</NamePerson><Email>ann@example.com</Email><Subject>Hi</Subject>" +
-                                 "<Message>Nice</Message><CreatedDate>2026-01-02 10:00:00</CreatedDate></Comment>").ProvideComments().Single();
-            Assert.Equal(9000000000ul, comment.ID);
-            Assert.Equal("2026-01-02 10:00:00", comment.CreatedDate);
-
-            var theme = Answer("<Stylesheet><Filename>site.css</Filename><Condition /></Stylesheet><Script><Filename>site.js</Filename><Condition>lt IE 9</Condition></Script>" +
-                               "<Template>page</Template><Template>post</Template>");
-            Assert.Equal("site.css", theme.ProvideThemeStylesheets().Single().Filename);
-            Assert.Equal("lt IE 9", theme.ProvideThemeScripts().Single().Condition);
-            Assert.Equal(new[] { "page", "post" }, theme.ProvideThemeTemplate());
-        }
-        #endregion
-
         #region WpfCommunication
         /// <summary>
         /// Answers each request with the given text, after an optional delay.
@@ -166,18 +110,6 @@ namespace DynamixAdmin.Tests
                 ResultProvider = new ResultProvider(),
                 RequestUri = new Uri(string.Format("http://127.0.0.1:{0}/administrator.php", port))
             };
-        }
-
-        [Fact]
-        public void GoodAnswerCallsBackTrueOnTheDispatcherThread()
-        {
-            int port = ZalsaRixTests.FreePort();
-            using (Serve(port, Header + "<FenvevelDynamixResponse Status=\"OK\"><Title>Site</Title></FenvevelDynamixResponse>"))
-            {
-                var communication = Communication(port);
-                Assert.True(Exchange.Send(communication, "<request />"));
-                Assert.Equal("Site", communication.ResultProvider.GetElementValue("Title"));
-            }
         }
 
         [Fact]

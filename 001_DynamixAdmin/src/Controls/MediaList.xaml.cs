@@ -65,11 +65,16 @@ namespace DynamixAdmin.Controls
 		}
 
 		/// <summary>
-		/// Adds a file that was sent to the site, and selects it.
+		/// Adds a file that was sent to the site, and selects it. A file of the same name was
+		/// replaced on the site, so its row is replaced too.
 		/// </summary>
 		public void AddMedia(MediaEntity mediaEntity)
 		{
-			media.Add(mediaEntity);
+			MediaEntity replaced = media.FirstOrDefault(m => m.Filename == mediaEntity.Filename);
+			if (replaced == null)
+				media.Add(mediaEntity);
+			else
+				media[media.IndexOf(replaced)] = mediaEntity;
 			Select(mediaEntity);
 		}
 

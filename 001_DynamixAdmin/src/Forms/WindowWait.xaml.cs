@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows;
+using System.Windows.Threading;
 
 namespace DynamixAdmin.Forms
 {
@@ -30,11 +31,12 @@ namespace DynamixAdmin.Forms
         private void Window_Closing(object sender, CancelEventArgs e)
         {
             // Only Abort and CloseWait set closeRequest, so any other close is refused. When a
-            // cancel callback exists, that close attempt becomes an abort instead.
+            // cancel callback exists, that close attempt becomes an abort once Closing returns,
+            // since the window can't be closed again while it is closing.
             if (!closeRequest)
             {
                 e.Cancel = true;
-                if (WaitCanceled != null) Abort();
+                if (WaitCanceled != null) Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(Abort));
             }
         }
 

@@ -343,7 +343,7 @@ namespace DynamixAdmin.Site.Extra
 
         private void buttonOutline_Click(object sender, RoutedEventArgs e)
         {
-            System.Diagnostics.Process.Start(Management.SiteManagement.ConvertUrlToString(App.SiteManagement.ActiveSite.Url) + "index.php?option=theme");
+            System.Diagnostics.Process.Start(Core.CreateSiteUrl(App.SiteManagement.ActiveSite.Url, App.SiteManagement.ActiveSite.Platform, "option=theme").AbsoluteUri);
         }
 
         /// <summary>

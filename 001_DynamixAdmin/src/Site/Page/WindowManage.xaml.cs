@@ -184,7 +184,7 @@ namespace DynamixAdmin.Site.Page
             }
             else
             {
-                App.NavigateToWeb(string.Format("{0}index.php?page={1}", App.SiteManagement.ActiveSite.Url.AbsoluteUri, page.Name));
+                App.NavigateToWeb(Core.CreateSiteUrl(App.SiteManagement.ActiveSite.Url, App.SiteManagement.ActiveSite.Platform, "page=" + page.Name).AbsoluteUri);
             }
         }
 

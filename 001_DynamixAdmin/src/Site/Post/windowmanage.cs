@@ -146,9 +146,8 @@ namespace DynamixAdmin.Site.Post
                 return;
             }
 
-            // The post is addressed by its name, not its ID, and appended after index.php to the
-            // site's absolute URI.
-            App.NavigateToWeb(String.Format("{0}index.php?post={1}", App.SiteManagement.ActiveSite.Url.AbsoluteUri, selectedPost.Name));
+            // The post is addressed by its name, not its ID.
+            App.NavigateToWeb(Core.CreateSiteUrl(App.SiteManagement.ActiveSite.Url, App.SiteManagement.ActiveSite.Platform, "post=" + selectedPost.Name).AbsoluteUri);
         }
 
         private void buttonDelete_Click(object sender, RoutedEventArgs e)
