@@ -8,20 +8,16 @@ namespace ICSharpCode.AvalonEdit.Document
         private string text = string.Empty;
 
         /// <summary>
-        /// Raised after the text changed.
+        /// Raised after the text changed, with where the new text ends: after an insert, or 0 when
+        /// the whole text was set.
         /// </summary>
-        public event Action TextChanged;
+        public event Action<int> TextChanged;
 
         public string Text
         {
             get { return text; }
             set { Change(value ?? string.Empty, 0); }
         }
-
-        /// <summary>
-        /// Where the last change's new text ends: after an insert, or 0 when the whole text was set.
-        /// </summary>
-        internal int ChangeEnd { get; private set; }
 
         public int TextLength
         {
@@ -36,9 +32,8 @@ namespace ICSharpCode.AvalonEdit.Document
         private void Change(string newText, int changeEnd)
         {
             text = newText;
-            ChangeEnd = changeEnd;
             if (TextChanged != null)
-                TextChanged();
+                TextChanged(changeEnd);
         }
     }
 }

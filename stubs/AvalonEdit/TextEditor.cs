@@ -41,7 +41,7 @@ namespace ICSharpCode.AvalonEdit
                     document.TextChanged -= DocumentTextChanged;
                 document = value;
                 document.TextChanged += DocumentTextChanged;
-                DocumentTextChanged();
+                DocumentTextChanged(0);
             }
         }
 
@@ -79,14 +79,14 @@ namespace ICSharpCode.AvalonEdit
                 document.Text = Text;
         }
 
-        private void DocumentTextChanged()
+        private void DocumentTextChanged(int changeEnd)
         {
             if (Text == document.Text)
                 return;
             updating = true;
             Text = document.Text;
             // As in the editor control, the caret stays after text the document inserted.
-            CaretIndex = document.ChangeEnd;
+            CaretIndex = changeEnd;
             updating = false;
         }
     }

@@ -13,6 +13,7 @@ namespace DynamixCms
     public class CmsSite
     {
         private const string Header = "<?xml version=\"1.0\" encoding=\"utf-8\" ?>";
+        private const string DateFormat = "yyyy-MM-dd HH:mm:ss";
 
         private static readonly string[] PageFields = { "ParentID", "Name", "Title", "Description", "TextContent", "CreatedDate", "ModifiedDate", "Published",
             "AllowCommenting", "ShowComments", "ShowSubpages", "ShowTitle", "ShowDescription", "ShowDate", "ShowAuthor", "Author", "MetaDescription", "MetaKeywords", "StyleClass" };
@@ -93,7 +94,7 @@ namespace DynamixCms
             posts = new Table("Post", PostFields, true);
             menus = new Table("Menu", MenuFields, false);
             panels = new Table("Panel", PanelFields, false);
-            string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+            string now = DateTime.Now.ToString(DateFormat, CultureInfo.InvariantCulture);
             var home = PageFields.ToDictionary(field => field, field => BooleanFields.Contains(field) ? "true" : "");
             home["ParentID"] = "0";
             home["Name"] = "home";
@@ -432,7 +433,7 @@ namespace DynamixCms
                     Number(field.Value);
                 else if (BooleanFields.Contains(field.Key))
                     Boolean(field.Value);
-                else if (field.Key.EndsWith("Date") && !DateTime.TryParseExact(field.Value, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
+                else if (field.Key.EndsWith("Date") && !DateTime.TryParseExact(field.Value, DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
                     throw new CmsError(15, "'" + field.Value + "' is not a date.");
             }
             return row;
