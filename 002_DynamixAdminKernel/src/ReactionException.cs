@@ -15,8 +15,16 @@ namespace DynamixAdmin.Kernel
         }
 
         /// <summary>
-        /// Writes ErrorNumber into the serialized data. Reading it back needs a constructor taking
-        /// SerializationInfo and StreamingContext, and this class has none.
+        /// Reads ErrorNumber back from the serialized data that GetObjectData writes.
+        /// </summary>
+        protected ReactionException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            ErrorNumber = info.GetInt32("ErrorNumber");
+        }
+
+        /// <summary>
+        /// Writes ErrorNumber into the serialized data.
         /// </summary>
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         { 

@@ -25,9 +25,9 @@ namespace DynamixAdmin.Kernel
             regexMenuTitle = new Regex(@"[^\w \.\,\!\?\:\'&\(\)-]");
             regexAZaz09Space = new Regex(@"[^A-Za-z0-9 ]");
             regexPassword = new Regex(@"[^\p{L}\p{Nd} ]");
-            // Email and Url are positive patterns with no anchors, so a valid address anywhere
-            // inside the input is enough for a match.
-            regexEmail = new Regex(@"([0-9a-zA-Z][-\w]*[0-9a-zA-Z])+@(([0-9a-zA-Z][-\w]*[0-9a-zA-Z]\.)+[a-zA-Z]{2,6})");
+            // Email and Url are positive patterns. Email is anchored, so the whole input must be
+            // one address; Url has no anchors.
+            regexEmail = new Regex(@"^[0-9a-zA-Z]([-\w\.\+]*[0-9a-zA-Z])?@(([0-9a-zA-Z]([-\w]*[0-9a-zA-Z])?\.)+[a-zA-Z]{2,})$");
             regexUrl = new Regex(@"(http|https)://([0-9a-zA-Z]\.)*([0-9a-zA-Z][-\w]*[0-9a-zA-Z])+([\.][a-zA-Z]{2,6})*");
         }
 

@@ -74,6 +74,16 @@ namespace DynamixAdmin.Tests
             Assert.False(regex.IsMatch("about us", Rule.PageName));
             Assert.False(regex.IsMatch("http://example.com", Rule.PageName));
         }
+
+        [Fact]
+        public void EmailRuleTakesOneWholeAddress()
+        {
+            var regex = new RegexProvider();
+            Assert.True(regex.IsMatch("webmaster@localhost.test", Rule.Email));
+            Assert.True(regex.IsMatch("a@mail.example", Rule.Email));
+            Assert.True(regex.IsMatch("john.doe@mail.example", Rule.Email));
+            Assert.False(regex.IsMatch("write to ann@mail.example today", Rule.Email));
+        }
         #endregion
 
         #region WpfCommunication
