@@ -79,6 +79,8 @@ namespace DynamixAdmin.Tests
                 Assert.Equal(new Size(100, 2), line.Size);
                 line.BorderLinePolarity = BorderLine.LinePolarity.Vertical;
                 Assert.Equal(new Size(2, 100), line.Size);
+                line.BorderLinePolarity = BorderLine.LinePolarity.Vertical;
+                Assert.Equal(new Size(2, 100), line.Size);
                 line.Size = new Size(40, 60);
                 Assert.Equal(new Size(2, 60), line.Size);
             }

@@ -113,10 +113,10 @@ namespace ZalsaRix.Controls
             get { return linePolarity; }
             set
             {
+                // Setting the polarity the line already has changes nothing.
+                if (linePolarity == value) return;
                 linePolarity = value;
                 // Swaps width and height so a 100x2 horizontal line becomes a 2x100 vertical one.
-                // Setting the same polarity again still swaps, so the line turns sideways and
-                // OnSizeChanged then clamps it back to two pixels.
                 Size = new Size(Height, Width);
                 Invalidate();
             }
