@@ -34,9 +34,9 @@ namespace ZalsaRix.Internet
 		{
 			// The builder keeps the home page path and replaces only the query string.
 			UriBuilder builder = new UriBuilder(HomePageUri);
-			// The name is appended without escaping, so an empty name gives "software=" and
-			// characters such as "&" change the query.
-			builder.Query = "software=" + softwareName;
+			// The name is escaped, so characters such as "&" stay part of it; an empty name gives
+			// "software=".
+			builder.Query = "software=" + Uri.EscapeDataString(softwareName);
 			return builder.Uri;
 		}
 
