@@ -36,9 +36,9 @@ namespace DynamixAdmin
         /// </summary>
         private void Application_Startup(object sender, StartupEventArgs e)
         {
-            // This is the process working directory at startup, which need not be the executable's
-            // folder. The seed files, license and help are all read relative to it.
-            App.AppDirectory = Directory.GetCurrentDirectory();
+            // This is the executable's folder, whatever the working directory. The seed files,
+            // license and help are all read relative to it.
+            App.AppDirectory = AppDomain.CurrentDomain.BaseDirectory;
 
             string pathAppData = ZalsaRixApplication.GetDataPath(EnvironmentUsers.AppData, DynamixAdmin.Properties.Resources.Name + " Admin", App.VersionNormalize(App.AppVersion), "");
             if (!ZalsaRixApplication.ExistsDataDirectory(pathAppData))
@@ -51,7 +51,7 @@ namespace DynamixAdmin
             
             // Seed files are copied only when the user file is missing, so edits to the per-user
             // files survive restarts. File.Copy throws if the seed file is absent from the
-            // application directory.
+            // executable's folder.
             if (!File.Exists(SiteManagement.SiteFileName))
                 File.Copy(Path.Combine(App.AppDirectory, "Sites.xml"), SiteManagement.SiteFileName);
             if (!File.Exists(ContentProvider.ContentFileName))
@@ -405,9 +405,9 @@ namespace DynamixAdmin
         }
 
         /// <summary>
-        /// Opens the local help page, optionally at a lower-cased anchor. Help "Sites" gives
-        /// help.html#sites in the Help folder. A blank or whitespace value opens the page at its
-        /// top.
+        /// Opens the local help page as a file address, optionally at a lower-cased anchor. Help
+        /// "Sites" gives file:///.../Help/help.html#sites. A blank or whitespace value opens the page
+        /// at its top.
         /// </summary>
         internal static void DisplayHelp(string help = "")
         {
@@ -415,7 +415,7 @@ namespace DynamixAdmin
 
             // If the page is missing, only a notice is shown and no handler is started.
             if (File.Exists(file))
-                NavigateToWeb(string.Format("{0}{1}", file, (!string.IsNullOrWhiteSpace(help) ? "#" + help.ToLowerInvariant() : string.Empty)));
+                NavigateToWeb(string.Format("{0}{1}", new Uri(file).AbsoluteUri, (!string.IsNullOrWhiteSpace(help) ? "#" + help.ToLowerInvariant() : string.Empty)));
             else
                 MessageBox.Show("Please open and visit help file in Help directory.", "Help", MessageBoxButton.OK, MessageBoxImage.Information);
         }

@@ -39,8 +39,10 @@ namespace DynamixAdmin.Forms
 
         private void buttonUrl_Click(object sender, RoutedEventArgs e)
         {
-            // A cancelled WindowUrl returns string.Empty, which replaces the current link text.
-            this.textboxLink.Text = WindowUrl.GetUrl(this);
+            // A cancelled WindowUrl returns string.Empty, which leaves the current link text.
+            string url = WindowUrl.GetUrl(this);
+            if (!string.IsNullOrEmpty(url))
+                this.textboxLink.Text = url;
         }
 
         public string Hyperlink

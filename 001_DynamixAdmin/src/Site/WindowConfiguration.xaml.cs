@@ -224,7 +224,7 @@ namespace DynamixAdmin.Site
                     MessageBox.Show("Entered old password is incorrect, Please enter correct old (current) password", "Invalid old password", 
                                     MessageBoxButton.OK, MessageBoxImage.Exclamation);
 
-                    (tabcontrolConfig.Items[4] as TabItem).IsSelected = true;
+                    (tabcontrolConfig.Items[2] as TabItem).IsSelected = true;
                     textboxPasswordOld.Focus();
 
                     return;
@@ -234,7 +234,7 @@ namespace DynamixAdmin.Site
                 {
                     MessageBox.Show("Please enter the database new password", "Empty database password", MessageBoxButton.OK, MessageBoxImage.Exclamation);
 
-                    (tabcontrolConfig.Items[4] as TabItem).IsSelected = true;
+                    (tabcontrolConfig.Items[2] as TabItem).IsSelected = true;
                     textboxPasswordNew.Focus();
 
                     return;

@@ -156,9 +156,9 @@ namespace DynamixAdmin.Windows
 			if(checkboxAppendEnd.IsChecked==true)
 			{
 				textboxEditor.AppendText(text);
-				// Moves the selection start to the end, so the next append continues after the
-				// inserted text.
-				textboxEditor.SelectionStart = textDocument.TextLength;
+				// Moves the caret to the end with an empty selection, so the next append continues
+				// after the inserted text.
+				textboxEditor.Select(textDocument.TextLength, 0);
 			}
 			else
 				textDocument.Insert(textboxEditor.CaretOffset, text);

@@ -30,8 +30,11 @@ namespace DynamixAdmin.Windows
 
         private void buttonUrl_Click(object sender, RoutedEventArgs e)
         {
-            // A URL picked in the sub-dialog replaces whatever link was typed.
-            this.textboxLink.Text = WindowUrl.GetUrl(this, "");
+            // A URL picked in the sub-dialog replaces whatever link was typed; a cancelled one
+            // (an empty string) leaves it.
+            string url = WindowUrl.GetUrl(this, "");
+            if (!string.IsNullOrEmpty(url))
+                this.textboxLink.Text = url;
         }
 
         public string Hyperlink

@@ -181,6 +181,18 @@ namespace DynamixAdmin.Site.Extra
                         commentCollection.Remove( comment );
                 }
 
+                // A deleted comment that was shown leaves no selection, so its details are blanked
+                // as on refresh.
+                if( datagridComments.SelectedItem == null )
+                {
+                    textboxID.Text      = String.Empty;
+                    textboxName.Text    = String.Empty;
+                    textboxEmail.Text   = String.Empty;
+                    textboxSubject.Text = String.Empty;
+                    textboxMessage.Text = String.Empty;
+                    textboxDate.Text    = String.Empty;
+                }
+
                 MessageBox.Show( "Comments deleted successful.", "Success", MessageBoxButton.OK, MessageBoxImage.Information );
             }
         }

@@ -232,8 +232,10 @@ namespace DynamixAdmin.Site.Extra
                     break;
             }
 
-            // Cancelling only closes the wait box and keeps the window open. Cancelling the
-            // initial load closes the window instead.
+            // The pane is cleared first, so a cancelled view leaves no earlier element's text to
+            // save under this name. Cancelling only closes the wait box and keeps the window open.
+            // Cancelling the initial load closes the window instead.
+            EmptyElementTextBoxs();
             App.ShowWait(this, new Action(CommunicationEditingCanceled));
             App.Communication.PerformAsyncRequest(RequestProvider.ThemeElementView(toWhat, name), ThemeViewResult);
         }
@@ -309,6 +311,7 @@ namespace DynamixAdmin.Site.Extra
             }
             String name = listboxTemplates.SelectedItem.ToString();
 
+            EmptyTemplateTextBoxs();
             App.ShowWait(this, new Action(CommunicationEditingCanceled));
             App.Communication.PerformAsyncRequest(RequestProvider.ThemeTemplateView(name), TemplateViewResult);
         }

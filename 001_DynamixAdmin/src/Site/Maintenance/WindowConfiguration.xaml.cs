@@ -264,9 +264,11 @@ namespace DynamixAdmin.Site.Maintenance
                     textboxPasswordNew.Clear();
 
                 //regex validation
+                // A required field that the removal would leave empty keeps its text and gets the
+                // focus, as when the removal is declined.
                 if (App.RegexProvider.IsMatch(textboxTitle.Text, Kernel.RegexProvider.RegexRule.Normal) == false)
                 {
-                    if (MessageBox.Show("Site title has invalid characters." + Environment.NewLine + "Do you want to remove invalid characters?", "Invalid site title", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes)
+                    if (MessageBox.Show("Site title has invalid characters." + Environment.NewLine + "Do you want to remove invalid characters?", "Invalid site title", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes && App.RegexProvider.Replace(textboxTitle.Text, Kernel.RegexProvider.RegexRule.Normal, "") != "")
                         textboxTitle.Text = App.RegexProvider.Replace(textboxTitle.Text, Kernel.RegexProvider.RegexRule.Normal, "");
                     else
                     {
@@ -308,7 +310,7 @@ namespace DynamixAdmin.Site.Maintenance
                     //user and password
                     if (App.RegexProvider.IsMatch(textboxUsername.Text, Kernel.RegexProvider.RegexRule.Username) == false)
                     {
-                        if (MessageBox.Show("Username has invalid characters." + Environment.NewLine + "Do you want to remove invalid characters?", "Invalid username", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes)
+                        if (MessageBox.Show("Username has invalid characters." + Environment.NewLine + "Do you want to remove invalid characters?", "Invalid username", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes && App.RegexProvider.Replace(textboxUsername.Text, Kernel.RegexProvider.RegexRule.Username, "") != "")
                             textboxUsername.Text = App.RegexProvider.Replace(textboxUsername.Text, Kernel.RegexProvider.RegexRule.Username, "");
                         else
                         {
@@ -323,7 +325,7 @@ namespace DynamixAdmin.Site.Maintenance
                     // must pass the Username rule to avoid the prompt.
                     if (App.RegexProvider.IsMatch(textboxPasswordNew.Password, Kernel.RegexProvider.RegexRule.Username) == false)
                     {
-                        if (MessageBox.Show("Password has invalid characters." + Environment.NewLine + "Do you want to remove invalid characters?", "Invalid password", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes)
+                        if (MessageBox.Show("Password has invalid characters." + Environment.NewLine + "Do you want to remove invalid characters?", "Invalid password", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes && App.RegexProvider.Replace(textboxPasswordNew.Password, Kernel.RegexProvider.RegexRule.Username, "") != "")
                             textboxPasswordNew.Password = App.RegexProvider.Replace(textboxPasswordNew.Password, Kernel.RegexProvider.RegexRule.Username, "");
                         else
                         {
@@ -381,7 +383,7 @@ namespace DynamixAdmin.Site.Maintenance
                     //database
                     if (App.RegexProvider.IsMatch(textboxDatabaseHost.Text, Kernel.RegexProvider.RegexRule.Normal) == false)
                     {
-                        if (MessageBox.Show("Database host has invalid characters." + Environment.NewLine + "Do you want to remove invalid characters?", "Invalid database host", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes)
+                        if (MessageBox.Show("Database host has invalid characters." + Environment.NewLine + "Do you want to remove invalid characters?", "Invalid database host", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes && App.RegexProvider.Replace(textboxDatabaseHost.Text, Kernel.RegexProvider.RegexRule.Normal, "") != "")
                             textboxDatabaseHost.Text = App.RegexProvider.Replace(textboxDatabaseHost.Text, Kernel.RegexProvider.RegexRule.Normal, "");
                         else
                         {
@@ -409,7 +411,7 @@ namespace DynamixAdmin.Site.Maintenance
 
                     if (App.RegexProvider.IsMatch(textboxDatabaseUsername.Text, Kernel.RegexProvider.RegexRule.Normal) == false)
                     {
-                        if (MessageBox.Show("Database username has invalid characters." + Environment.NewLine + "Do you want to remove invalid characters?", "Invalid database username", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes)
+                        if (MessageBox.Show("Database username has invalid characters." + Environment.NewLine + "Do you want to remove invalid characters?", "Invalid database username", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes && App.RegexProvider.Replace(textboxDatabaseUsername.Text, Kernel.RegexProvider.RegexRule.Normal, "") != "")
                             textboxDatabaseUsername.Text = App.RegexProvider.Replace(textboxDatabaseUsername.Text, Kernel.RegexProvider.RegexRule.Normal, "");
                         else
                         {
@@ -437,7 +439,7 @@ namespace DynamixAdmin.Site.Maintenance
 
                     if (App.RegexProvider.IsMatch(textboxDatabaseUsernameAdmin.Text, Kernel.RegexProvider.RegexRule.Normal) == false)
                     {
-                        if (MessageBox.Show("Database admin username has invalid characters." + Environment.NewLine + "Do you want to remove invalid characters?", "Invalid database admin username", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes)
+                        if (MessageBox.Show("Database admin username has invalid characters." + Environment.NewLine + "Do you want to remove invalid characters?", "Invalid database admin username", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes && App.RegexProvider.Replace(textboxDatabaseUsernameAdmin.Text, Kernel.RegexProvider.RegexRule.Normal, "") != "")
                             textboxDatabaseUsernameAdmin.Text = App.RegexProvider.Replace(textboxDatabaseUsernameAdmin.Text, Kernel.RegexProvider.RegexRule.Normal, "");
                         else
                         {
@@ -519,11 +521,12 @@ namespace DynamixAdmin.Site.Maintenance
             {
                 MessageBox.Show("Configuration setting is successful.", "Success", MessageBoxButton.OK, MessageBoxImage.Information);
 
-                // The username is compared with the value loaded from the server, not with the
-                // active site's record. A changed password counts only when an old password was
-                // typed and the new one differs from the stored one. Either change sets
-                // IsAuthenticationChanged so the caller can sync its site settings.
-                if (dictionaryConfig["Username"] != textboxUsername.Text || (string.IsNullOrWhiteSpace(textboxPasswordOld.Password) == false && App.SiteManagement.ActiveSite.Password != textboxPasswordNew.Password))
+                // The username is compared with the value loaded from the server, or with the
+                // active site's record when that load was cancelled. A changed password counts only
+                // when an old password was typed and the new one differs from the stored one.
+                // Either change sets IsAuthenticationChanged so the caller can sync its site
+                // settings.
+                if ((dictionaryConfig.ContainsKey("Username") ? dictionaryConfig["Username"] : App.SiteManagement.ActiveSite.Username) != textboxUsername.Text || (string.IsNullOrWhiteSpace(textboxPasswordOld.Password) == false && App.SiteManagement.ActiveSite.Password != textboxPasswordNew.Password))
                 {
                     IsAuthenticationChanged = true;
 

@@ -186,10 +186,17 @@ namespace DynamixAdmin.Site.Menu
             {
                 // The node's Tag and Header are replaced with the edited values. Later edits,
                 // deletes and ordering then read these values instead of the ones from the first
-                // load.
+                // load. A menu moved to another group belongs under that group's node, so the tree
+                // is loaded again.
                 MenuEntity editMenu = App.EntityProvider.CreateMenu(windowMenu.MenuID, windowMenu.MenuGroup, windowMenu.MenuTitle, windowMenu.MenuAltText, windowMenu.MenuPageURL, windowMenu.MenuOrder, windowMenu.MenuPublished, windowMenu.MenuIsExternal);
                 item.Tag = editMenu;
                 item.Header = editMenu.Title;
+                if (editMenu.MenuGroup != menu.MenuGroup)
+                {
+                    treeviewMenu.Items.Clear();
+                    App.ShowWait(this, new Action(CommunicationCanceled));
+                    App.Communication.PerformAsyncRequest(RequestProvider.MenuList(), new Action<bool>(MenuResult));
+                }
             }
         }
 

@@ -187,12 +187,13 @@ namespace DynamixAdmin.Site.Menu
             }
 
             // The title and alt text share the MenuTitle rule. Choosing Yes strips the failing
-            // characters and carries on without re-checking, so the stripped title may end up
-            // empty.
+            // characters and carries on; a title the removal would leave empty is kept and
+            // focused instead.
             if (!App.RegexProvider.IsMatch(MenuTitle, RegexProvider.RegexRule.MenuTitle))
             {
                 if (MessageBox.Show("Menu title have invalid characters." + Environment.NewLine +
-                    "Do you want to remove invalid characters?", "Invalid menu title", MessageBoxButton.YesNo, MessageBoxImage.Exclamation) == MessageBoxResult.Yes)
+                    "Do you want to remove invalid characters?", "Invalid menu title", MessageBoxButton.YesNo, MessageBoxImage.Exclamation) == MessageBoxResult.Yes &&
+                    App.RegexProvider.Replace(MenuTitle, RegexProvider.RegexRule.MenuTitle, "") != "")
                     MenuTitle = App.RegexProvider.Replace(MenuTitle, RegexProvider.RegexRule.MenuTitle, "");
                 else
                 {

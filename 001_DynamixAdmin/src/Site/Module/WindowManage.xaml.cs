@@ -116,10 +116,10 @@ namespace DynamixAdmin.Site.Module
                 return;
             }
             // The title must match RegexRule.Password. The user can either strip the characters
-            // that fail it or go back and edit.
+            // that fail it or go back and edit; a title the removal would leave empty is kept.
             if (!App.RegexProvider.IsMatch(textboxPanelTitle.Text, RegexProvider.RegexRule.Password))
             {
-                if (MessageBox.Show("Panel module title have invalid characters." + Environment.NewLine + "Do you want to remove invalid characters?", "Invalid panel module title", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes)
+                if (MessageBox.Show("Panel module title have invalid characters." + Environment.NewLine + "Do you want to remove invalid characters?", "Invalid panel module title", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes && App.RegexProvider.Replace(textboxPanelTitle.Text, RegexProvider.RegexRule.Password, "") != "")
                     textboxPanelTitle.Text = App.RegexProvider.Replace(textboxPanelTitle.Text, RegexProvider.RegexRule.Password, "");
                 else
                 {

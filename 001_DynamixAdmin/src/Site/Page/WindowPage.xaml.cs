@@ -102,8 +102,9 @@ namespace DynamixAdmin.Site.Page
         }
 
         /// <summary>
-        /// When no date is picked, the picker's display date is used. Blank or non-numeric hour or
-        /// minute fall back to the current hour or minute, so "" and "07" at 14:32 give 14:07.
+        /// When no date is picked, the picker's display date is used. Blank, non-numeric or
+        /// out-of-range hour or minute fall back to the current hour or minute, so "" and "07" at
+        /// 14:32 give 14:07, and so do "24" and "07".
         /// </summary>
         public DateTime PageCreateDate
         {
@@ -123,12 +124,11 @@ namespace DynamixAdmin.Site.Page
                     day = datepickerCreate.SelectedDate.Value.Day;
                 }
                 int hour, min;
-                if (!int.TryParse(textboxCreateHour.Text, out hour))
+                // Hour must be 0-23 and minute 0-59 for this constructor.
+                if (!int.TryParse(textboxCreateHour.Text, out hour) || hour < 0 || hour > 23)
                     hour = DateTime.Now.Hour;
-                if (!int.TryParse(textboxCreateMinute.Text, out min))
+                if (!int.TryParse(textboxCreateMinute.Text, out min) || min < 0 || min > 59)
                     min = DateTime.Now.Minute;
-                // Hour must be 0-23 and minute 0-59 for this constructor, because TryParse only
-                // catches non-numeric text.
                 return new DateTime(year, month, day, hour, min, 0);
             }
             set
@@ -163,9 +163,9 @@ namespace DynamixAdmin.Site.Page
                     day = datepickerModify.SelectedDate.Value.Day;
                 }
                 int hour, min;
-                if (!int.TryParse(textboxModifyHour.Text, out hour))
+                if (!int.TryParse(textboxModifyHour.Text, out hour) || hour < 0 || hour > 23)
                     hour = DateTime.Now.Hour;
-                if (!int.TryParse(textboxModifyMinute.Text, out min))
+                if (!int.TryParse(textboxModifyMinute.Text, out min) || min < 0 || min > 59)
                     min = DateTime.Now.Minute;
                 return new DateTime(year, month, day, hour, min, 0);
             }

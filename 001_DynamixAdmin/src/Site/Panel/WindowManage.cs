@@ -157,9 +157,10 @@ namespace DynamixAdmin.Site.Panel
             if (panelWindow.ShowDialog() == true)
             {
                 // A panel moved to another page no longer belongs in the list for the page being
-                // shown, so its row is removed. Otherwise only the title is refreshed in place.
-                // Both branches assume the selected row is still the edited panel.
-                if (panelWindow.PanelPageID != panel.PageID)
+                // shown, so its row is removed; the all-pages list keeps it. Otherwise only the
+                // title is refreshed in place. Both branches assume the selected row is still the
+                // edited panel.
+                if (panelWindow.PanelPageID != panel.PageID && checkboxAll.IsChecked != true)
                     panelitemCollection.RemoveAt(listviewPanels.SelectedIndex);
                 else
                 {

@@ -163,9 +163,9 @@ namespace DynamixAdmin.Site.Post
         {
             DateTime day = datepicker.SelectedDate ?? datepicker.DisplayDate;
             int hour, min;
-            if (!int.TryParse(textboxHour.Text, out hour))
+            if (!int.TryParse(textboxHour.Text, out hour) || hour < 0 || hour > 23)
                 hour = DateTime.Now.Hour;
-            if (!int.TryParse(textboxMinute.Text, out min))
+            if (!int.TryParse(textboxMinute.Text, out min) || min < 0 || min > 59)
                 min = DateTime.Now.Minute;
             return new DateTime(day.Year, day.Month, day.Day, hour, min, 0);
         }
