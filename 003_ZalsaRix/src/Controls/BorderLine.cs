@@ -31,7 +31,7 @@ namespace ZalsaRix.Controls
         {
             // Runs on both the disposing and finalizer paths, so the pen is released even when
             // disposing is false.
-            DestroydGraphicObjects();
+            DestroyGraphicObjects();
 
             if (disposing && (components != null)) components.Dispose();
             base.Dispose(disposing);
@@ -67,7 +67,7 @@ namespace ZalsaRix.Controls
         }
         #endregion
         ///////////////////////////////////////////////////////
-        private void DestroydGraphicObjects()
+        private void DestroyGraphicObjects()
         {
             if (linePen != null) linePen.Dispose();
         }
@@ -86,15 +86,15 @@ namespace ZalsaRix.Controls
                 switch (lineType)
                 {
                     case LineType.Classic:
-                        DestroydGraphicObjects();
+                        DestroyGraphicObjects();
                         linePen = new System.Drawing.Pen(Color.FromArgb(160, 160, 160));
                         break;
                     case LineType.Modern:
-                        DestroydGraphicObjects();
+                        DestroyGraphicObjects();
                         linePen = new System.Drawing.Pen(Color.FromArgb(213, 223, 229));
                         break;
                     case LineType.Pop:
-                        DestroydGraphicObjects();
+                        DestroyGraphicObjects();
                         linePen = new System.Drawing.Pen(Color.FromArgb(224, 224, 224));
                         break;
                     default:
