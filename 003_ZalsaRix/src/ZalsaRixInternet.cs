@@ -151,12 +151,12 @@ namespace ZalsaRix
         }
         #endregion
         ///////////////////////////////////////////////////////////////////////////
-        public static string GetLicensesAddress(ZalsaRixLicenses LICENSE)
+        public static string GetLicensesAddress(ZalsaRixLicenses license)
         {
             // Any license value without its own case falls back to the free-license page, so the
             // result is never empty.
             string licenseAddress = "";
-            switch (LICENSE)
+            switch (license)
             {
                 case ZalsaRixLicenses.Free:
                     licenseAddress = string.Format("{0}/licenses/efl.html", WebSiteUrl);

@@ -59,17 +59,17 @@ namespace ZalsaRix
 
         public static string EmailUrl(ZalsaRixEmail email) 
         {
-            string add = "";
+            string mailbox = "";
             switch (email)
             {
-                case ZalsaRixEmail.Info: add = "info"; break;
-                case ZalsaRixEmail.Support: add = "support"; break;
-                case ZalsaRixEmail.Projects: add = "projects"; break;
-                case ZalsaRixEmail.Sydanex: add = "sydanex"; break;
+                case ZalsaRixEmail.Info: mailbox = "info"; break;
+                case ZalsaRixEmail.Support: mailbox = "support"; break;
+                case ZalsaRixEmail.Projects: mailbox = "projects"; break;
+                case ZalsaRixEmail.Sydanex: mailbox = "sydanex"; break;
                 // Values outside the enum fall back to the info account rather than throwing.
-                default: add = "info"; break;
+                default: mailbox = "info"; break;
             }
-            return string.Format("{0}@{1}", add, ZalsaRixDomain);
+            return string.Format("{0}@{1}", mailbox, ZalsaRixDomain);
         }
 
         /// <summary>
@@ -87,9 +87,9 @@ namespace ZalsaRix
 
         #region Information
 
-        public static string GetLicensesAddress(ZalsaRixLicenses LICENSE) {
+        public static string GetLicensesAddress(ZalsaRixLicenses license) {
             string address = "";
-            switch (LICENSE)
+            switch (license)
             {
                 case ZalsaRixLicenses.Free: address = string.Format("{0}/licenses/efl.html", WebSiteUrl); break;
                 case ZalsaRixLicenses.OpenSource: address = string.Format("{0}/licenses/eosl.html", WebSiteUrl); break;

@@ -12,7 +12,7 @@ namespace ZalsaRix.Forms
         /// <summary>
         /// Kept so the licence link opens the address for the value passed in.
         /// </summary>
-        private ZalsaRixLicenses LICENSE;
+        private ZalsaRixLicenses license;
 
         protected FormAbout()
         {
@@ -26,11 +26,11 @@ namespace ZalsaRix.Forms
             labelVersion.Text = string.Format("Version {0}", aboutVersion);
             labelCopyright.Text = string.Format("Copyright © {0} {1}.", aboutCopyrightYear, ZalsaRix.Properties.Resources.ZalsaRix);
             labelAdditional.Text = aboutAdditional;
-            this.LICENSE = aboutLicense;
+            this.license = aboutLicense;
             linkLabelLicense.Text = "Fenvevel ";
             // Values outside the three named cases are labelled "Free", but the link still uses
             // the stored value unchanged.
-            switch (this.LICENSE)
+            switch (this.license)
             {
                 case ZalsaRixLicenses.Free:
                     linkLabelLicense.Text += "Free";
@@ -65,7 +65,7 @@ namespace ZalsaRix.Forms
 
         private void linkLabelLicense_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(ZalsaRixInternet.GetLicensesAddress(this.LICENSE));
+            Process.Start(ZalsaRixInternet.GetLicensesAddress(this.license));
         }
 
         private void linkLabelWebSite_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -84,19 +84,19 @@ namespace ZalsaRix.Forms
         /// </summary>
         public static void Show(IWin32Window windowOwner, string aboutName, string aboutVersion, string aboutCopyrightYear, Image aboutImage, ZalsaRixLicenses aboutLicense, string aboutAdditional = "")
         {
-            using (var FORM = new FormAbout(aboutName, aboutVersion, aboutCopyrightYear, aboutImage, aboutLicense, aboutAdditional))
-            { FORM.ShowDialog(windowOwner); }
+            using (var form = new FormAbout(aboutName, aboutVersion, aboutCopyrightYear, aboutImage, aboutLicense, aboutAdditional))
+            { form.ShowDialog(windowOwner); }
         }
         public static void Show(IWin32Window windowOwner, string aboutName, string aboutVersion, string aboutCopyrightYear, string aboutImage, ZalsaRixLicenses aboutLicense, string aboutAdditional = "")
         {
-            Bitmap BITMAP = null;
+            Bitmap bitmap = null;
             // A blank or missing path shows no icon rather than failing. The bitmap keeps its file
             // locked until it is disposed.
-            if (!string.IsNullOrWhiteSpace(aboutImage) && System.IO.File.Exists(aboutImage)) { BITMAP = new Bitmap(aboutImage); }
-            using (var FORM = new FormAbout(aboutName, aboutVersion, aboutCopyrightYear, BITMAP, aboutLicense, aboutAdditional))
-            { FORM.ShowDialog(windowOwner); }
+            if (!string.IsNullOrWhiteSpace(aboutImage) && System.IO.File.Exists(aboutImage)) { bitmap = new Bitmap(aboutImage); }
+            using (var form = new FormAbout(aboutName, aboutVersion, aboutCopyrightYear, bitmap, aboutLicense, aboutAdditional))
+            { form.ShowDialog(windowOwner); }
             // Disposed only after the form that displayed it is gone.
-            if (BITMAP != null) { BITMAP.Dispose(); }
+            if (bitmap != null) { bitmap.Dispose(); }
         }
     }
 }

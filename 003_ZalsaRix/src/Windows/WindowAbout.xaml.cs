@@ -29,30 +29,29 @@ namespace ZalsaRix.Windows
             this.labelCopyright.Content = string.Format("Copyright © {0} {1}.", aboutCopyrightYear, Properties.Resources.ZalsaRix);
             // Null and empty text both become a single space.
             this.labelAdditional.Content = string.IsNullOrEmpty(aboutAdditional) ? " " : aboutAdditional;
-            LICENSE = aboutLicense;
-            string t = "";
-            t = "Fenvevel ";
+            license = aboutLicense;
+            string licenseTitle = "Fenvevel ";
             // This is the same mapping as the Windows Forms dialog: unknown values read "Free",
             // while the link still uses the stored value.
-            switch (this.LICENSE)
+            switch (this.license)
             {
                 case ZalsaRixLicenses.Free:
-                    t += "Free";
+                    licenseTitle += "Free";
                     break;
                 case ZalsaRixLicenses.OpenSource:
-                    t += "Open Source";
+                    licenseTitle += "Open Source";
                     break;
                 case ZalsaRixLicenses.Commercial:
-                    t += "Commercial";
+                    licenseTitle += "Commercial";
                     break;
                 default:
-                    t += "Free";
+                    licenseTitle += "Free";
                     break;
             }
-            t += " License";
+            licenseTitle += " License";
             // Adds the text as a run inside the hyperlink. The constructor runs once, so the
             // hyperlink holds only this run.
-            this.labelActionLicense.Inlines.Add(t);
+            this.labelActionLicense.Inlines.Add(licenseTitle);
             if (aboutImage != null)
             {
                 this.imageAbout.Source = aboutImage;
@@ -62,7 +61,7 @@ namespace ZalsaRix.Windows
                 this.Icon = aboutIcon;
             }
         }
-        private ZalsaRixLicenses LICENSE;
+        private ZalsaRixLicenses license;
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
@@ -76,7 +75,7 @@ namespace ZalsaRix.Windows
 
         private void labelLicense_Click(object sender, RoutedEventArgs e)
         {
-            ZalsaRixInternet.NavigateToWeb(ZalsaRixInternet.GetLicensesAddress(LICENSE), true);
+            ZalsaRixInternet.NavigateToWeb(ZalsaRixInternet.GetLicensesAddress(license), true);
         }
 
         private void labelWebsite_Click(object sender, RoutedEventArgs e)
