@@ -190,93 +190,93 @@ namespace DynamixAdmin.Kernel {
 		public static string PageAdd(PageEntity page) {
 			// ParentID is sent as plain decimal text. The page ID is not sent when adding, only
 			// when editing.
-			Dictionary<string, object> listData = new Dictionary<string,object>();
-			listData.Add("ParentID", page.ParentID.ToString());
-			listData.Add("Name", page.Name);
-			listData.Add("Title", page.Title);
-			listData.Add("Description", CreateCData(page.Description));
-			listData.Add("TextContent", CreateCData(page.TextContent));
+			Dictionary<string, object> data = new Dictionary<string,object>();
+			data.Add("ParentID", page.ParentID.ToString());
+			data.Add("Name", page.Name);
+			data.Add("Title", page.Title);
+			data.Add("Description", CreateCData(page.Description));
+			data.Add("TextContent", CreateCData(page.TextContent));
 			// The custom format has no time zone and ignores DateTime.Kind. HH is 24-hour, so
 			// 2:07:09 PM is written as 14:07:09. ':' is the culture's time separator, not a
 			// literal.
-			listData.Add("CreatedDate", page.CreatedDate.ToString("yyyy-MM-dd HH:mm:ss"));
-			listData.Add("ModifiedDate", page.ModifiedDate.ToString("yyyy-MM-dd HH:mm:ss"));
-			listData.Add("Published", Core.BooleanToString(page.Published));
-			listData.Add("AllowCommenting", Core.BooleanToString(page.AllowCommenting));
-			listData.Add("ShowComments", Core.BooleanToString(page.ShowComments));
-			listData.Add("ShowSubpages", Core.BooleanToString(page.ShowSubpages));
-			listData.Add("ShowTitle", Core.BooleanToString(page.ShowTitle));
-			listData.Add("ShowDescription", Core.BooleanToString(page.ShowDescription));
-			listData.Add("ShowDate", Core.BooleanToString(page.ShowDate));
-			listData.Add("ShowAuthor", Core.BooleanToString(page.ShowAuthor));
-			listData.Add("Author", page.Author);
-			listData.Add("MetaDescription", page.MetaDescription);
-			listData.Add("MetaKeywords", page.MetaKeywords);
-			listData.Add("StyleClass", page.StyleClass);
+			data.Add("CreatedDate", page.CreatedDate.ToString("yyyy-MM-dd HH:mm:ss"));
+			data.Add("ModifiedDate", page.ModifiedDate.ToString("yyyy-MM-dd HH:mm:ss"));
+			data.Add("Published", Core.BooleanToString(page.Published));
+			data.Add("AllowCommenting", Core.BooleanToString(page.AllowCommenting));
+			data.Add("ShowComments", Core.BooleanToString(page.ShowComments));
+			data.Add("ShowSubpages", Core.BooleanToString(page.ShowSubpages));
+			data.Add("ShowTitle", Core.BooleanToString(page.ShowTitle));
+			data.Add("ShowDescription", Core.BooleanToString(page.ShowDescription));
+			data.Add("ShowDate", Core.BooleanToString(page.ShowDate));
+			data.Add("ShowAuthor", Core.BooleanToString(page.ShowAuthor));
+			data.Add("Author", page.Author);
+			data.Add("MetaDescription", page.MetaDescription);
+			data.Add("MetaKeywords", page.MetaKeywords);
+			data.Add("StyleClass", page.StyleClass);
 			
-			return Request("PageAdd", listData);
+			return Request("PageAdd", data);
 		}
 		/// <summary>
 		/// Gets the page details
 		/// </summary>
 		public static string PageView(uint pageid) {
-			Dictionary<string, object> listData = new Dictionary<string,object>();
-			listData.Add("PageID", pageid.ToString());
+			Dictionary<string, object> data = new Dictionary<string,object>();
+			data.Add("PageID", pageid.ToString());
 			
-			return Request("PageView", listData);
+			return Request("PageView", data);
 		}
 		/// <summary>
 		/// Edit a Page
 		/// </summary>
 		public static string PageEdit(PageEntity page) {
-			Dictionary<string, object> listData = new Dictionary<string,object>();
+			Dictionary<string, object> data = new Dictionary<string,object>();
 			// Identical to PageAdd apart from the leading ID, which selects the page to change.
-			listData.Add("ID", page.ID.ToString());
-			listData.Add("ParentID", page.ParentID.ToString());
-			listData.Add("Name", page.Name);
-			listData.Add("Title", page.Title);
-			listData.Add("Description", CreateCData(page.Description));
-			listData.Add("TextContent", CreateCData(page.TextContent));
-			listData.Add("CreatedDate", page.CreatedDate.ToString("yyyy-MM-dd HH:mm:ss"));
-			listData.Add("ModifiedDate", page.ModifiedDate.ToString("yyyy-MM-dd HH:mm:ss"));
-			listData.Add("Published", Core.BooleanToString(page.Published));
-			listData.Add("AllowCommenting", Core.BooleanToString(page.AllowCommenting));
-			listData.Add("ShowComments", Core.BooleanToString(page.ShowComments));
-			listData.Add("ShowSubpages", Core.BooleanToString(page.ShowSubpages));
-			listData.Add("ShowTitle", Core.BooleanToString(page.ShowTitle));
-			listData.Add("ShowDescription", Core.BooleanToString(page.ShowDescription));
-			listData.Add("ShowDate", Core.BooleanToString(page.ShowDate));
-			listData.Add("ShowAuthor", Core.BooleanToString(page.ShowAuthor));
-			listData.Add("Author", page.Author);
-			listData.Add("MetaDescription", page.MetaDescription);
-			listData.Add("MetaKeywords", page.MetaKeywords);
-			listData.Add("StyleClass", page.StyleClass);
+			data.Add("ID", page.ID.ToString());
+			data.Add("ParentID", page.ParentID.ToString());
+			data.Add("Name", page.Name);
+			data.Add("Title", page.Title);
+			data.Add("Description", CreateCData(page.Description));
+			data.Add("TextContent", CreateCData(page.TextContent));
+			data.Add("CreatedDate", page.CreatedDate.ToString("yyyy-MM-dd HH:mm:ss"));
+			data.Add("ModifiedDate", page.ModifiedDate.ToString("yyyy-MM-dd HH:mm:ss"));
+			data.Add("Published", Core.BooleanToString(page.Published));
+			data.Add("AllowCommenting", Core.BooleanToString(page.AllowCommenting));
+			data.Add("ShowComments", Core.BooleanToString(page.ShowComments));
+			data.Add("ShowSubpages", Core.BooleanToString(page.ShowSubpages));
+			data.Add("ShowTitle", Core.BooleanToString(page.ShowTitle));
+			data.Add("ShowDescription", Core.BooleanToString(page.ShowDescription));
+			data.Add("ShowDate", Core.BooleanToString(page.ShowDate));
+			data.Add("ShowAuthor", Core.BooleanToString(page.ShowAuthor));
+			data.Add("Author", page.Author);
+			data.Add("MetaDescription", page.MetaDescription);
+			data.Add("MetaKeywords", page.MetaKeywords);
+			data.Add("StyleClass", page.StyleClass);
 
-			return Request("PageEdit", listData);
+			return Request("PageEdit", data);
 		}
 		/// <summary>
 		/// Deletes a page
 		/// </summary>
 		public static string PageDelete(uint pageid) {
-			Dictionary<string, object> listData = new Dictionary<string,object>();
-			listData.Add("PageID", pageid.ToString());
+			Dictionary<string, object> data = new Dictionary<string,object>();
+			data.Add("PageID", pageid.ToString());
 			
-			return Request("PageDelete", listData);
+			return Request("PageDelete", data);
 		}
 		/// <summary>
 		/// Add a menu to the system
 		/// </summary>
 		public static string MenuAdd(MenuEntity menu) {
-			Dictionary<string, object> listData = new Dictionary<string,object>();
-			listData.Add("MenuGroup", menu.MenuGroup.ToString());
-			listData.Add("Title", menu.Title);
-			listData.Add("AltText", menu.AltText);
-			listData.Add("PageURL", menu.PageURL);
-			listData.Add("Ordering", menu.Ordering.ToString());
-			listData.Add("Published", Core.BooleanToString(menu.Published));
-			listData.Add("IsExternal", Core.BooleanToString(menu.IsExternal));
+			Dictionary<string, object> data = new Dictionary<string,object>();
+			data.Add("MenuGroup", menu.MenuGroup.ToString());
+			data.Add("Title", menu.Title);
+			data.Add("AltText", menu.AltText);
+			data.Add("PageURL", menu.PageURL);
+			data.Add("Ordering", menu.Ordering.ToString());
+			data.Add("Published", Core.BooleanToString(menu.Published));
+			data.Add("IsExternal", Core.BooleanToString(menu.IsExternal));
 
-			return Request("MenuAdd", listData);
+			return Request("MenuAdd", data);
 		}
 		/// <summary>
 		/// Gets the Menu list
@@ -288,27 +288,27 @@ namespace DynamixAdmin.Kernel {
 		/// Edit a Menu
 		/// </summary>
 		public static string MenuEdit(MenuEntity menu) {
-			Dictionary<string, object> listData = new Dictionary<string,object>();
+			Dictionary<string, object> data = new Dictionary<string,object>();
 			// Same fields as MenuAdd, with the menu ID added first.
-			listData.Add("ID", menu.ID.ToString());
-			listData.Add("MenuGroup", menu.MenuGroup.ToString());
-			listData.Add("Title", menu.Title);
-			listData.Add("AltText", menu.AltText);
-			listData.Add("PageURL", menu.PageURL);
-			listData.Add("Ordering", menu.Ordering.ToString());
-			listData.Add("Published", Core.BooleanToString(menu.Published));
-			listData.Add("IsExternal", Core.BooleanToString(menu.IsExternal));
+			data.Add("ID", menu.ID.ToString());
+			data.Add("MenuGroup", menu.MenuGroup.ToString());
+			data.Add("Title", menu.Title);
+			data.Add("AltText", menu.AltText);
+			data.Add("PageURL", menu.PageURL);
+			data.Add("Ordering", menu.Ordering.ToString());
+			data.Add("Published", Core.BooleanToString(menu.Published));
+			data.Add("IsExternal", Core.BooleanToString(menu.IsExternal));
 
-			return Request("MenuEdit", listData);
+			return Request("MenuEdit", data);
 		}
 		/// <summary>
 		/// Deletes a menu
 		/// </summary>
 		public static string MenuDelete(uint menuid) {
-			Dictionary<string, object> listData = new Dictionary<string,object>();
-			listData.Add("MenuID", menuid.ToString());
+			Dictionary<string, object> data = new Dictionary<string,object>();
+			data.Add("MenuID", menuid.ToString());
 			
-			return Request("MenuDelete", listData);
+			return Request("MenuDelete", data);
 		}
 		/// <summary>
 		/// Set the new order for menus
@@ -328,67 +328,67 @@ namespace DynamixAdmin.Kernel {
 		/// Add a panel
 		/// </summary>
 		public static string PanelAdd(PanelEntity panel) {
-			Dictionary<string, object> listData = new Dictionary<string, object>();
+			Dictionary<string, object> data = new Dictionary<string, object>();
 			// Same fields as PanelEdit except for the panel ID.
-			listData.Add("PageID", panel.PageID.ToString());
-			listData.Add("PanelGroup", panel.PanelGroup.ToString());
-			listData.Add("Title", panel.Title);
-			listData.Add("TextContent", CreateCData(panel.TextContent));
-			listData.Add("ShowOnSubpages", Core.BooleanToString(panel.ShowOnSubpages));
-			listData.Add("ShowGlobal", Core.BooleanToString(panel.ShowGlobal));
-			listData.Add("StyleClass", panel.StyleClass);
+			data.Add("PageID", panel.PageID.ToString());
+			data.Add("PanelGroup", panel.PanelGroup.ToString());
+			data.Add("Title", panel.Title);
+			data.Add("TextContent", CreateCData(panel.TextContent));
+			data.Add("ShowOnSubpages", Core.BooleanToString(panel.ShowOnSubpages));
+			data.Add("ShowGlobal", Core.BooleanToString(panel.ShowGlobal));
+			data.Add("StyleClass", panel.StyleClass);
 
-			return Request("PanelAdd", listData);
+			return Request("PanelAdd", data);
 		}
 		/// <summary>
 		/// Gets the Panel list
 		/// </summary>
 		public static string PanelList(uint pageid) {
-			Dictionary<string, object> listData = new Dictionary<string,object>();
-			listData.Add("PageID", pageid.ToString());
+			Dictionary<string, object> data = new Dictionary<string,object>();
+			data.Add("PageID", pageid.ToString());
 
-			return Request("PanelList", listData);
+			return Request("PanelList", data);
 		}
 		/// <summary>
 		/// Get a Panel
 		/// </summary>
 		public static string PanelView(uint panelid) {
-			Dictionary<string, object> listData = new Dictionary<string, object>();
-			listData.Add("PanelID", panelid.ToString());
+			Dictionary<string, object> data = new Dictionary<string, object>();
+			data.Add("PanelID", panelid.ToString());
 
-			return Request("PanelView", listData);
+			return Request("PanelView", data);
 		}
 		/// <summary>
 		/// Edit a Panel
 		/// </summary>
 		public static string PanelEdit(PanelEntity panel) {
-			Dictionary<string, object> listData = new Dictionary<string,object>();
+			Dictionary<string, object> data = new Dictionary<string,object>();
 			// Identical to PanelAdd apart from the leading ID.
-			listData.Add("ID", panel.ID.ToString());
-			listData.Add("PageID", panel.PageID.ToString());
-			listData.Add("PanelGroup", panel.PanelGroup.ToString());
-			listData.Add("Title", panel.Title);
-			listData.Add("TextContent", CreateCData(panel.TextContent));
-			listData.Add("ShowOnSubpages", Core.BooleanToString(panel.ShowOnSubpages));
-			listData.Add("ShowGlobal", Core.BooleanToString(panel.ShowGlobal));
-			listData.Add("StyleClass", panel.StyleClass);
+			data.Add("ID", panel.ID.ToString());
+			data.Add("PageID", panel.PageID.ToString());
+			data.Add("PanelGroup", panel.PanelGroup.ToString());
+			data.Add("Title", panel.Title);
+			data.Add("TextContent", CreateCData(panel.TextContent));
+			data.Add("ShowOnSubpages", Core.BooleanToString(panel.ShowOnSubpages));
+			data.Add("ShowGlobal", Core.BooleanToString(panel.ShowGlobal));
+			data.Add("StyleClass", panel.StyleClass);
 
-			return Request("PanelEdit", listData);
+			return Request("PanelEdit", data);
 		}
 		/// <summary>
 		/// Deletes a Panel
 		/// </summary>
 		public static string PanelDelete(uint panelid) {
-			Dictionary<string, object> listData = new Dictionary<string, object>();
-			listData.Add("PanelID", panelid.ToString());
+			Dictionary<string, object> data = new Dictionary<string, object>();
+			data.Add("PanelID", panelid.ToString());
 
-			return Request("PanelDelete", listData);
+			return Request("PanelDelete", data);
 		}
 		public static string CommentList(uint pageid) {
-			Dictionary<string, object> listData = new Dictionary<string, object>();
-			listData.Add("PageID", pageid.ToString());
+			Dictionary<string, object> data = new Dictionary<string, object>();
+			data.Add("PageID", pageid.ToString());
 
-			return Request("CommentList", listData);
+			return Request("CommentList", data);
 		}
 		public static string CommentDelete(List<ulong> listComments) {
 			List<KeyValuePair<string, string>> list = new List<KeyValuePair<string, string>>();
@@ -432,11 +432,11 @@ namespace DynamixAdmin.Kernel {
 		/// </summary>
 		/// <param name="foldername">Name of the folder</param>
 		public static string MediaList(string foldername = "") {
-			Dictionary<string, object> listData = new Dictionary<string, object>();
+			Dictionary<string, object> data = new Dictionary<string, object>();
 			// The default empty folder name still produces a Folder element, with empty text.
-			listData.Add("Folder", foldername);
+			data.Add("Folder", foldername);
 
-			return Request("MediaList", listData);
+			return Request("MediaList", data);
 		}
 		/// <summary>
 		/// Gets the File list of media
@@ -580,62 +580,62 @@ namespace DynamixAdmin.Kernel {
 		/// Add a post
 		/// </summary>
 		public static string PostAdd(PostEntity post) {
-			Dictionary<string, object> listData = new Dictionary<string, object>();
-			listData.Add("Name", post.Name);
-			listData.Add("Title", post.Title);
-			listData.Add("TextContent", CreateCData(post.TextContent));
+			Dictionary<string, object> data = new Dictionary<string, object>();
+			data.Add("Name", post.Name);
+			data.Add("Title", post.Title);
+			data.Add("TextContent", CreateCData(post.TextContent));
 			// Dates use the same pattern as pages: 24-hour time, no time zone.
-			listData.Add("CreatedDate", post.CreatedDate.ToString("yyyy-MM-dd HH:mm:ss"));
-			listData.Add("ModifiedDate", post.ModifiedDate.ToString("yyyy-MM-dd HH:mm:ss"));
-			listData.Add("Published", Core.BooleanToString(post.Published));
-			listData.Add("ShowAuthor", Core.BooleanToString(post.ShowAuthor));
-			listData.Add("Author", post.Author);
-			listData.Add("MetaDescription", post.MetaDescription);
-			listData.Add("MetaKeywords", post.MetaKeywords);
-			listData.Add("StyleClass", post.StyleClass);
+			data.Add("CreatedDate", post.CreatedDate.ToString("yyyy-MM-dd HH:mm:ss"));
+			data.Add("ModifiedDate", post.ModifiedDate.ToString("yyyy-MM-dd HH:mm:ss"));
+			data.Add("Published", Core.BooleanToString(post.Published));
+			data.Add("ShowAuthor", Core.BooleanToString(post.ShowAuthor));
+			data.Add("Author", post.Author);
+			data.Add("MetaDescription", post.MetaDescription);
+			data.Add("MetaKeywords", post.MetaKeywords);
+			data.Add("StyleClass", post.StyleClass);
 
-			return Request("PostAdd", listData);
+			return Request("PostAdd", data);
 		}
 		/// <summary>
 		/// Edit a Post
 		/// </summary>
 		public static string PostEdit(PostEntity post) {
-			Dictionary<string, object> listData = new Dictionary<string, object>();
+			Dictionary<string, object> data = new Dictionary<string, object>();
 			// Identical to PostAdd apart from the leading ID.
-			listData.Add("ID", post.ID.ToString());
-			listData.Add("Name", post.Name);
-			listData.Add("Title", post.Title);
-			listData.Add("TextContent", CreateCData(post.TextContent));
-			listData.Add("CreatedDate", post.CreatedDate.ToString("yyyy-MM-dd HH:mm:ss"));
-			listData.Add("ModifiedDate", post.ModifiedDate.ToString("yyyy-MM-dd HH:mm:ss"));
-			listData.Add("Published", Core.BooleanToString(post.Published));
-			listData.Add("ShowAuthor", Core.BooleanToString(post.ShowAuthor));
-			listData.Add("Author", post.Author);
-			listData.Add("MetaDescription", post.MetaDescription);
-			listData.Add("MetaKeywords", post.MetaKeywords);
-			listData.Add("StyleClass", post.StyleClass);
+			data.Add("ID", post.ID.ToString());
+			data.Add("Name", post.Name);
+			data.Add("Title", post.Title);
+			data.Add("TextContent", CreateCData(post.TextContent));
+			data.Add("CreatedDate", post.CreatedDate.ToString("yyyy-MM-dd HH:mm:ss"));
+			data.Add("ModifiedDate", post.ModifiedDate.ToString("yyyy-MM-dd HH:mm:ss"));
+			data.Add("Published", Core.BooleanToString(post.Published));
+			data.Add("ShowAuthor", Core.BooleanToString(post.ShowAuthor));
+			data.Add("Author", post.Author);
+			data.Add("MetaDescription", post.MetaDescription);
+			data.Add("MetaKeywords", post.MetaKeywords);
+			data.Add("StyleClass", post.StyleClass);
 
-			return Request("PostEdit", listData);
+			return Request("PostEdit", data);
 		}
 		/// <summary>
 		/// Gets the post details
 		/// </summary>
 		/// <param name="postid">The id to get</param>
 		public static string PostView(uint postid) {
-			Dictionary<string, object> listData = new Dictionary<string, object>();
-			listData.Add("PostID", postid.ToString());
+			Dictionary<string, object> data = new Dictionary<string, object>();
+			data.Add("PostID", postid.ToString());
 
-			return Request("PostView", listData);
+			return Request("PostView", data);
 		}
 		/// <summary>
 		/// Deletes a Post
 		/// </summary>
 		/// <param name="postid">The id of the post to delete</param>
 		public static string PostDelete(uint postid) {
-			Dictionary<string, object> listData = new Dictionary<string, object>();
-			listData.Add("PostID", postid.ToString());
+			Dictionary<string, object> data = new Dictionary<string, object>();
+			data.Add("PostID", postid.ToString());
 
-			return Request("PostDelete", listData);
+			return Request("PostDelete", data);
 		}
 		#endregion
 
