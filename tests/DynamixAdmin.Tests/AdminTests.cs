@@ -54,7 +54,7 @@ namespace DynamixAdmin.Tests
         [Fact]
         public void TheProgramHoldsTheWindowItsApplicationStartsWith()
         {
-            string appXaml = Path.Combine(Path.GetDirectoryName(SourceFile()), "..", "..", "001_DynamixAdmin", "src", "app.xaml");
+            string appXaml = Path.Combine(Path.GetDirectoryName(SourceFile()), "..", "..", "001_DynamixAdmin", "src", "App.xaml");
             string startupPage = Path.ChangeExtension(XDocument.Load(appXaml).Root.Attribute("StartupUri").Value, ".baml").ToLowerInvariant();
             using (var reader = new ResourceReader(typeof(SiteManagement).Assembly.GetManifestResourceStream("DynamixAdmin.g.resources")))
                 Assert.Contains(startupPage, reader.Cast<DictionaryEntry>().Select(entry => (string)entry.Key));

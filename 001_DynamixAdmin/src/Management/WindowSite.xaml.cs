@@ -7,7 +7,8 @@ using DynamixAdmin.Kernel.Library;
 namespace DynamixAdmin.Management
 {
    /// <summary>
-   /// Interaction logic for WindowSite.xaml; the rest of the class is in WindowSite.2.xaml.cs.
+   /// Interaction logic for WindowSite.xaml; the site's fields are loaded, read and checked in
+   /// WindowSite.Fields.cs.
    /// </summary>
    public partial class WindowSite : Window
    {
