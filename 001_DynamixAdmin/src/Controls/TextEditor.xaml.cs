@@ -26,14 +26,13 @@ namespace DynamixAdmin.Controls
 			// Lists every public property of Brushes; each item shows its brush as background, and
 			// its name, lowercased, becomes the CSS colour.
 			Type brushesType = typeof(Brushes);
-			object bb = new object();
-			PropertyInfo[] infoPropertos = brushesType.GetProperties();
-			foreach (PropertyInfo infoProperto in infoPropertos)
+			PropertyInfo[] brushProperties = brushesType.GetProperties();
+			foreach (PropertyInfo brushProperty in brushProperties)
 				comboboxColor.Items.Add(
 					new ComboBoxItem()
 					{
-						Background = (SolidColorBrush)brushesType.InvokeMember(infoProperto.Name, BindingFlags.GetProperty, null, bb, null),
-						Content = infoProperto.Name,
+						Background = (SolidColorBrush)brushesType.InvokeMember(brushProperty.Name, BindingFlags.GetProperty, null, null, null),
+						Content = brushProperty.Name,
 						Foreground = Brushes.Black
 					});
 

@@ -64,7 +64,7 @@ namespace DynamixAdmin.Forms
         /// <summary>
         /// Runs after the list has loaded, so the stored name can be matched against loaded items.
         /// </summary>
-        private void pagelist_LoadMediaCompleted()
+        private void medialist_LoadMediaCompleted()
         {
             if (!string.IsNullOrWhiteSpace(this.selectedmedia))
                 this.medialist.SelectMedia(this.selectedmedia);

@@ -168,7 +168,7 @@ namespace DynamixAdmin.Windows
 		/// Nothing is inserted when no media file is selected. Otherwise the file name fills the
 		/// named content template.
 		/// </summary>
-		private void InsertMeida(MediaType mediaType, string prompt, string contentName)
+		private void InsertMedia(MediaType mediaType, string prompt, string contentName)
 		{
 			//Select media			
 			MediaEntity media		= WindowMediaList.GetMedia(this, mediaType, string.Empty, prompt);
@@ -242,32 +242,32 @@ namespace DynamixAdmin.Windows
 
 		private void buttonPicture_Click(object sender, RoutedEventArgs e)
 		{
-			InsertMeida(MediaType.Picture, "Select a picture file", "image");
+			InsertMedia(MediaType.Picture, "Select a picture file", "image");
 		}
 
 		private void buttonSound_Click(object sender, RoutedEventArgs e)
 		{
-			InsertMeida(MediaType.Sound, "Select a sound file", "sound");
+			InsertMedia(MediaType.Sound, "Select a sound file", "sound");
 		}
 
 		private void buttonVideo_Click(object sender, RoutedEventArgs e)
 		{
-			InsertMeida(MediaType.Video, "Select a video file", "video");
+			InsertMedia(MediaType.Video, "Select a video file", "video");
 		}
 
 		private void buttonFlash_Click(object sender, RoutedEventArgs e)
 		{
-			InsertMeida(MediaType.Flash, "Select a flash file", "flash");
+			InsertMedia(MediaType.Flash, "Select a flash file", "flash");
 		}
 
 		private void buttonDocument_Click(object sender, RoutedEventArgs e)
 		{
-			InsertMeida(MediaType.Document, "Select a document file", "document");
+			InsertMedia(MediaType.Document, "Select a document file", "document");
 		}
 
 		private void buttonFile_Click(object sender, RoutedEventArgs e)
 		{
-			InsertMeida(MediaType.File, "Select a file", "file");
+			InsertMedia(MediaType.File, "Select a file", "file");
 		}
 
 		#endregion

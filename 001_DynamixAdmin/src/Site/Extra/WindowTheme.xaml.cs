@@ -218,17 +218,17 @@ namespace DynamixAdmin.Site.Extra
                 name = (treeviewElements.SelectedItem as ThemeElementEntity).Filename;
             }
 
-            String toWhat = String.Empty;
+            String elementType = String.Empty;
             switch (type.Value)
             {
                 case ThemeElementTypes.Skin:
-                    toWhat = "SKIN";
+                    elementType = "SKIN";
                     break;
                 case ThemeElementTypes.Stylesheet:
-                    toWhat = "STYLESHEET";
+                    elementType = "STYLESHEET";
                     break;
                 case ThemeElementTypes.Script:
-                    toWhat = "SCRIPT";
+                    elementType = "SCRIPT";
                     break;
             }
 
@@ -236,8 +236,8 @@ namespace DynamixAdmin.Site.Extra
             // save under this name. Cancelling only closes the wait box and keeps the window open.
             // Cancelling the initial load closes the window instead.
             EmptyElementTextBoxs();
-            App.ShowWait(this, new Action(CommunicationEditingCanceled));
-            App.Communication.PerformAsyncRequest(RequestProvider.ThemeElementView(toWhat, name), ThemeViewResult);
+            App.ShowWait(this, CommunicationEditingCanceled);
+            App.Communication.PerformAsyncRequest(RequestProvider.ThemeElementView(elementType, name), ThemeViewResult);
         }
 
         private void CommunicationEditingCanceled()
@@ -386,23 +386,23 @@ namespace DynamixAdmin.Site.Extra
                 name = (treeviewElements.SelectedItem as ThemeElementEntity).Filename;
             }
 
-            String toWhat = String.Empty;
+            String elementType = String.Empty;
             switch (type.Value)
             {
                 case ThemeElementTypes.Skin:
-                    toWhat = "SKIN";
+                    elementType = "SKIN";
                     break;
                 case ThemeElementTypes.Stylesheet:
-                    toWhat = "STYLESHEET";
+                    elementType = "STYLESHEET";
                     break;
                 case ThemeElementTypes.Script:
-                    toWhat = "SCRIPT";
+                    elementType = "SCRIPT";
                     break;
             }
-            App.ShowWait(this, new Action(CommunicationEditingCanceled));
+            App.ShowWait(this, CommunicationEditingCanceled);
             // The text is taken from the document as it is now, including any unsaved edits made
             // since loading.
-            App.Communication.PerformAsyncRequest(RequestProvider.ThemeElementEdit(toWhat, name, textDocumentElement.Text), ThemeEditResult);
+            App.Communication.PerformAsyncRequest(RequestProvider.ThemeElementEdit(elementType, name, textDocumentElement.Text), ThemeEditResult);
         }
 
         private void ThemeEditResult(bool status)

@@ -58,9 +58,9 @@ namespace DynamixAdmin.Site.Menu
         /// Callers add every menu before showing the dialog; the list is only bound to the grid on
         /// Loaded.
         /// </summary>
-        public void SetMenu(MenuOrderEntity menuo)
+        public void SetMenu(MenuOrderEntity menu)
         {
-            listMenu.Add(menuo);
+            listMenu.Add(menu);
         }
 
         /// <summary>

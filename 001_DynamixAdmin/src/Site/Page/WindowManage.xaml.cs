@@ -164,11 +164,11 @@ namespace DynamixAdmin.Site.Page
                     // Re-reads the selection rather than reusing the edited entity so the visible
                     // list row is updated in place; only name, parent and title are shown or kept
                     // in the list.
-                    PageItemEntityExt page1 = GetSelectedPageItem();
+                    PageItemEntityExt pageItem = GetSelectedPageItem();
 
-                    page1.Name = window.PageName;
-                    page1.ParentID = window.PageParentID;
-                    page1.Title = window.PageTitle;
+                    pageItem.Name = window.PageName;
+                    pageItem.ParentID = window.PageParentID;
+                    pageItem.Title = window.PageTitle;
                 }
             }
         }

@@ -325,17 +325,16 @@ namespace DynamixAdmin.Site.Page
 
         private void buttonText_Click(object sender, RoutedEventArgs e)
         {
-            WindowContent page = new WindowContent();
-            page.Owner = this;
+            WindowContent windowContent = new WindowContent();
+            windowContent.Owner = this;
             // The text is edited in a separate dialog, and its result is only copied back when
             // that dialog returns true.
-            page.SetMaxLength(16777000);
-            page.TextContent = PageText;
-            page.TextLayout = WindowContent.TextLayouts.Page;
+            windowContent.SetMaxLength(16777000);
+            windowContent.TextContent = PageText;
+            windowContent.TextLayout = WindowContent.TextLayouts.Page;
 
-            var dlgResult = page.ShowDialog();
-            if (dlgResult == true)
-                PageText = page.TextContent;
+            if (windowContent.ShowDialog() == true)
+                PageText = windowContent.TextContent;
         }
 
         /// <summary>

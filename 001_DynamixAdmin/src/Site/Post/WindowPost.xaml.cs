@@ -197,14 +197,14 @@ namespace DynamixAdmin.Site.Post
 
         private void buttonText_Click(object sender, RoutedEventArgs e)
         {
-            WindowContent post = new WindowContent();
-            post.Owner = this;
-            post.SetMaxLength(16777000);
-            post.TextContent = PostText;
-            post.TextLayout = WindowContent.TextLayouts.Post;
+            WindowContent windowContent = new WindowContent();
+            windowContent.Owner = this;
+            windowContent.SetMaxLength(16777000);
+            windowContent.TextContent = PostText;
+            windowContent.TextLayout = WindowContent.TextLayouts.Post;
 
-            if (post.ShowDialog() == true)
-                PostText = post.TextContent;
+            if (windowContent.ShowDialog() == true)
+                PostText = windowContent.TextContent;
         }
 
         /// <summary>
