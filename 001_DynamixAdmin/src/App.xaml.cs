@@ -46,16 +46,16 @@ namespace DynamixAdmin
 
             // Paths must be assigned before the existence checks below, which test these same
             // paths.
-            SiteManagement.SiteFileName = Path.Combine(pathAppData, "Sites.xml");
-            ContentProvider.ContentFileName = Path.Combine(pathAppData, "Content.xml");
+            SiteManagement.SiteFileName = Path.Combine(pathAppData, SiteManagement.SITEFILE);
+            ContentProvider.ContentFileName = Path.Combine(pathAppData, ContentProvider.CONTENTFILE);
             
             // Seed files are copied only when the user file is missing, so edits to the per-user
             // files survive restarts. File.Copy throws if the seed file is absent from the
             // executable's folder.
             if (!File.Exists(SiteManagement.SiteFileName))
-                File.Copy(Path.Combine(App.AppDirectory, "Sites.xml"), SiteManagement.SiteFileName);
+                File.Copy(Path.Combine(App.AppDirectory, SiteManagement.SITEFILE), SiteManagement.SiteFileName);
             if (!File.Exists(ContentProvider.ContentFileName))
-                File.Copy(Path.Combine(App.AppDirectory, "Content.xml"), ContentProvider.ContentFileName);
+                File.Copy(Path.Combine(App.AppDirectory, ContentProvider.CONTENTFILE), ContentProvider.ContentFileName);
         }
 
         [Conditional("DEBUG")]
