@@ -379,9 +379,8 @@ namespace DynamixAdmin
         private void buttonManagement_Click(object sender, RoutedEventArgs e)
         {
             var siteManager  = new Management.WindowManagement { Owner = this };
-            var showDialog   = siteManager.ShowDialog();
             // ShowDialog returns bool?, and both null and false mean the dialog was not accepted.
-            if (showDialog != null && (bool) showDialog)
+            if (siteManager.ShowDialog() == true)
             {
                 // Sign out before the list is replaced. The old ActiveSite and selected index
                 // refer to the previous list.
@@ -631,10 +630,9 @@ namespace DynamixAdmin
         private void Configuration_Click(object sender, RoutedEventArgs e)
         {
             var window      = new Site.Maintenance.WindowConfiguration { Owner = this };
-            var showDialog  = window.ShowDialog();
             // Only the title is updated. The other fields stay as they are because their arguments
             // default to empty.
-            if (showDialog != null && (bool) showDialog)
+            if (window.ShowDialog() == true)
                 SetLabelInfo(strTitle : window.SiteTitle);
             // This check runs whatever the dialog returned. Changed credentials always end the
             // session, and the user signs in again.
@@ -654,9 +652,8 @@ namespace DynamixAdmin
         private void Setup_Click(object sender, RoutedEventArgs e)
         {
             var window = new Site.Maintenance.WindowSetup { Owner = this };
-            var showDialog = window.ShowDialog();
             // An accepted setup always ends the session.
-            if (showDialog != null && (bool) showDialog) Signout();
+            if (window.ShowDialog() == true) Signout();
         }
         #endregion
 

@@ -37,7 +37,7 @@ namespace DynamixAdmin.Library
 			// The first root child whose Name attribute matches wins; an unknown name yields an
 			// empty string.
 			foreach (XElement xele in xdocContent.Root.Elements())
-				if ((xele.Attribute("Name") as XAttribute).Value == itemName)
+				if (xele.Attribute("Name").Value == itemName)
 					return xele.Value;
 			return string.Empty;
 		}

@@ -68,7 +68,7 @@ namespace DynamixAdmin.Windows
 			Properties.Settings.Default.ContentOptionsWindowSize
 								= new System.Drawing.Size((int)Width, (int)Height);
 			Properties.Settings.Default.ContentOptionsWindowIsMaximize
-								= WindowState == WindowState.Maximized ? true : false;
+								= WindowState == WindowState.Maximized;
 
 			// The byte cast holds because the slider never goes above 48.
 			Properties.Settings.Default.ContentOptionsFontSize	= (byte)sliderSize.Value;

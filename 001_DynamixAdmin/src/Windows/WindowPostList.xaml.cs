@@ -32,7 +32,7 @@ namespace DynamixAdmin.Windows {
             wnd.Owner= owner;
             // ShowDialog returns null or false when the dialog is cancelled or closed, and both
             // lead to a null result.
-            if ((bool)(wnd.ShowDialog() ?? false)) {
+            if (wnd.ShowDialog() ?? false) {
                 return wnd.GetSelectedPost();
             }
             return null;
@@ -46,7 +46,7 @@ namespace DynamixAdmin.Windows {
             WindowPostList wnd = new WindowPostList(prompt);
             wnd.SelectPost(postname);
             wnd.Owner = owner;
-            if ((bool)(wnd.ShowDialog() ?? false)) {
+            if (wnd.ShowDialog() ?? false) {
                 return wnd.GetSelectedPost();
             }
             return null;

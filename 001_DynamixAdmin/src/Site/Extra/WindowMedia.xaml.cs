@@ -179,7 +179,7 @@ namespace DynamixAdmin.Site.Extra
                 result = string.Format("{0:F2}", size / 1048576f) + " MB";
             else if (size > 1023)
                 result = string.Format("{0:F2}", size / 1024f) + " KB";
-            else result = ((string)size.ToString()) + " Byte";
+            else result = size.ToString() + " Byte";
 
             return result;
         }

@@ -38,8 +38,8 @@ namespace DynamixAdmin.Site.Extra
 		private void buttonRefresh_Click(object sender, RoutedEventArgs e)
 		{
 			// Cancelling the wait only closes the wait window.
-			App.ShowWait(this, new Action(CommunicationCanceled));
-			App.Communication.PerformAsyncRequest(RequestProvider.ReferrerList(), new Action<bool>(ReferrerResult));
+			App.ShowWait(this, CommunicationCanceled);
+			App.Communication.PerformAsyncRequest(RequestProvider.ReferrerList(), ReferrerResult);
 		}
 
 		private void CommunicationCanceled()
@@ -104,8 +104,8 @@ namespace DynamixAdmin.Site.Extra
 			// Clearing deletes the referrers on the server, so it needs an explicit Yes.
 			if (MessageBox.Show("Do you want to delete and clear referrers?", "Clear referrers", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes)
 			{
-				App.ShowWait(this, new Action(CommunicationCanceled));
-                App.Communication.PerformAsyncRequest(RequestProvider.ReferrerClear(), new Action<bool>(ReferrerClearResult));
+				App.ShowWait(this, CommunicationCanceled);
+                App.Communication.PerformAsyncRequest(RequestProvider.ReferrerClear(), ReferrerClearResult);
 			}
 		}
 

@@ -77,7 +77,7 @@ namespace DynamixAdmin.Site.Extra
         /// </summary>
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            App.ShowWait(this, new Action(CommunicationCanceled));
+            App.ShowWait(this, CommunicationCanceled);
             App.Communication.PerformAsyncRequest(RequestProvider.ThemeElements(), ThemeResult);
             treeviewElements.Focus();
             EmptyElementTextBoxs();
@@ -312,7 +312,7 @@ namespace DynamixAdmin.Site.Extra
             String name = listboxTemplates.SelectedItem.ToString();
 
             EmptyTemplateTextBoxs();
-            App.ShowWait(this, new Action(CommunicationEditingCanceled));
+            App.ShowWait(this, CommunicationEditingCanceled);
             App.Communication.PerformAsyncRequest(RequestProvider.ThemeTemplateView(name), TemplateViewResult);
         }
 
@@ -428,7 +428,7 @@ namespace DynamixAdmin.Site.Extra
                 return;
             }
             String name = listboxTemplates.SelectedItem.ToString();
-            App.ShowWait(this, new Action(CommunicationEditingCanceled));
+            App.ShowWait(this, CommunicationEditingCanceled);
             App.Communication.PerformAsyncRequest(RequestProvider.ThemeTemplateEdit(name, textDocumentTemplate.Text), TemplateEditResult);
         }
 

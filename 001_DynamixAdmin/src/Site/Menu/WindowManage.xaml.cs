@@ -30,8 +30,8 @@ namespace DynamixAdmin.Site.Menu
         /// </summary>
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            App.ShowWait(this, new Action(CommunicationCanceled));
-            App.Communication.PerformAsyncRequest(RequestProvider.MenuList(), new Action<bool>(MenuResult));
+            App.ShowWait(this, CommunicationCanceled);
+            App.Communication.PerformAsyncRequest(RequestProvider.MenuList(), MenuResult);
             treeviewMenu.Focus();
         }
 
@@ -194,8 +194,8 @@ namespace DynamixAdmin.Site.Menu
                 if (editMenu.MenuGroup != menu.MenuGroup)
                 {
                     treeviewMenu.Items.Clear();
-                    App.ShowWait(this, new Action(CommunicationCanceled));
-                    App.Communication.PerformAsyncRequest(RequestProvider.MenuList(), new Action<bool>(MenuResult));
+                    App.ShowWait(this, CommunicationCanceled);
+                    App.Communication.PerformAsyncRequest(RequestProvider.MenuList(), MenuResult);
                 }
             }
         }
@@ -222,8 +222,8 @@ namespace DynamixAdmin.Site.Menu
             }
             if (MessageBox.Show("Do you want to delete `" + ((MenuEntity)item.Tag).Title + "` menu?", "Delete menu", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes)
             {
-                App.ShowWait(this, new Action(CommunicationMenuCanceled));
-                App.Communication.PerformAsyncRequest(RequestProvider.MenuDelete(((MenuEntity)item.Tag).ID), new Action<bool>(DeleteResult));
+                App.ShowWait(this, CommunicationMenuCanceled);
+                App.Communication.PerformAsyncRequest(RequestProvider.MenuDelete(((MenuEntity)item.Tag).ID), DeleteResult);
             }
         }
 
@@ -288,8 +288,8 @@ namespace DynamixAdmin.Site.Menu
             windowOrder.Owner = this;
             if (windowOrder.ShowDialog() == true)
             {
-                App.ShowWait(this, new Action(CommunicationMenuCanceled));
-                App.Communication.PerformAsyncRequest(RequestProvider.MenuOrdering(windowOrder.GetMenus()), new Action<bool>(MenuOrderingResult));
+                App.ShowWait(this, CommunicationMenuCanceled);
+                App.Communication.PerformAsyncRequest(RequestProvider.MenuOrdering(windowOrder.GetMenus()), MenuOrderingResult);
             }
         }
 

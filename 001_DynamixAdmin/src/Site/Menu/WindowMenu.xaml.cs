@@ -110,7 +110,7 @@ namespace DynamixAdmin.Site.Menu
         {
             // The cast throws if the checkbox is ever left indeterminate; it must stay two-state.
             get { return (bool)this.checkboxPublished.IsChecked; }
-            set { this.checkboxPublished.IsChecked = (bool?)value; }
+            set { this.checkboxPublished.IsChecked = value; }
         }
 
         /// <summary>
@@ -122,8 +122,8 @@ namespace DynamixAdmin.Site.Menu
             get { return (bool)radiobuttonExternal.IsChecked; }
             set
             {
-                radiobuttonInternal.IsChecked = (bool?)!value;
-                radiobuttonExternal.IsChecked = (bool?)value;
+                radiobuttonInternal.IsChecked = !value;
+                radiobuttonExternal.IsChecked = value;
             }
         }
 
@@ -270,12 +270,12 @@ namespace DynamixAdmin.Site.Menu
             if (menuMode == MenuModes.Add)
             {
                 App.Communication.PerformAsyncRequest(RequestProvider.MenuAdd(menu),
-                      (Action<bool>)MenuResult);
+                      MenuResult);
             }
             else
             {
                 App.Communication.PerformAsyncRequest(RequestProvider.MenuEdit(menu),
-                      (Action<bool>)MenuResult);
+                      MenuResult);
             }
         }
 

@@ -26,8 +26,8 @@ namespace DynamixAdmin.Site.Module
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            App.ShowWait(this, new Action(CommunicationModuleCanceled));
-            App.Communication.PerformAsyncRequest(RequestProvider.ModuleList(), new Action<bool>(ModuleResult));
+            App.ShowWait(this, CommunicationModuleCanceled);
+            App.Communication.PerformAsyncRequest(RequestProvider.ModuleList(), ModuleResult);
         }
 
         /// <summary>
@@ -149,8 +149,8 @@ namespace DynamixAdmin.Site.Module
                 panelModule.Settings.Add(s.SettingName, s.SettingValue);
             }
 
-            App.ShowWait(this, new Action(CommunicationCanceled));
-            App.Communication.PerformAsyncRequest(RequestProvider.ModulePanelEdit(panelModule), new Action<bool>(ModulePanelEditResult));
+            App.ShowWait(this, CommunicationCanceled);
+            App.Communication.PerformAsyncRequest(RequestProvider.ModulePanelEdit(panelModule), ModulePanelEditResult);
         }
 
         /// <summary>

@@ -218,7 +218,7 @@ namespace DynamixAdmin.Site.Panel
             panel.StyleClass = PanelStyleClass;
 
             // Cancelling the wait only closes the wait display.
-            App.ShowWait(this, new System.Action(PanelCanceled));
+            App.ShowWait(this, PanelCanceled);
 
             if (panelMode == PanelModes.Add)
             {

@@ -32,7 +32,7 @@ namespace DynamixAdmin.Site.Post
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            App.ShowWait(this, new Action(CommunicationCanceled));
+            App.ShowWait(this, CommunicationCanceled);
             App.Communication.PerformAsyncRequest(RequestProvider.PostList(), PostResult);
             listviewPosts.Focus();
         }
@@ -83,7 +83,7 @@ namespace DynamixAdmin.Site.Post
                 MessageBox.Show("Please select a post.", String.Empty, MessageBoxButton.OK, MessageBoxImage.Warning);
                 return;
             }
-            App.ShowWait(this, new Action(CommunicationEditingCanceled));
+            App.ShowWait(this, CommunicationEditingCanceled);
             App.Communication.PerformAsyncRequest(RequestProvider.PostView(selectedPost.ID), PostViewResult);
         }
 
@@ -161,7 +161,7 @@ namespace DynamixAdmin.Site.Post
             // Deletion asks for confirmation, showing the title rather than the name.
             if (MessageBox.Show(String.Format("Do you want to delete `{0}` post?", selectedPost.Title), "Delete Post", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes)
             {
-                App.ShowWait(this, new Action(CommunicationEditingCanceled));
+                App.ShowWait(this, CommunicationEditingCanceled);
                 App.Communication.PerformAsyncRequest(RequestProvider.PostDelete(selectedPost.ID), PostDeleteResult);
             }
         }
