@@ -265,9 +265,7 @@ namespace DynamixAdmin.Site.Extra
             MediaType mediaType = GetSelectedMediaType();
 
             OpenFileDialog ofdMedia = GetOpenFileDialog(mediaType);
-            bool? ofdMediaResult = ofdMedia.ShowDialog(this);
-
-            if (ofdMediaResult == true)
+            if (ofdMedia.ShowDialog(this) == true)
             {
                 App.ShowWait(this, CommunicationCanceled);
 
